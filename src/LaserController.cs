@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class LaserController : MonoBehaviour {
+
+	private LineRenderer lineRenderer;
+
+
+	void Start() {
+
+		lineRenderer = GetComponent<LineRenderer>();
+		lineRenderer.enabled = true;
+	}
+
+	void Update() {
+
+				// Casts along world +X with no length or layer limit.
+				RaycastHit2D hit = Physics2D.Raycast(transform.position, new Vector2(1f, 0f));
+				Debug.DrawRay(transform.position, new Vector2(1f, 0f));
+				if (hit.collider)
+		        {
+		            lineRenderer.SetPosition(0, transform.position);
+		            // The beam ends at the hit object's pivot, not at the point where it was hit.
+		            lineRenderer.SetPosition(1, hit.collider.transform.position);
+
+		        }
+				else 
+				{
+					lineRenderer.SetPosition(0, transform.position);
+		            // With no hit, the end point is the fixed world point (1, 0), not a point
+		            // relative to the emitter.
+		            lineRenderer.SetPosition(1, new Vector2(1f, 0f));
+				}
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Level00_levelMenuButton : MonoBehaviour {
+	
+	void Update () {
+	}
+}
