@@ -1,0 +1,7 @@
+public enum Dir {
+	none,
+	up,
+	down,
+	left,
+	right
+}

@@ -1,0 +1,7 @@
+public enum UIActive {
+	none,
+	loginPanel,
+	keyPanel,
+	TipPanel,
+	QRCodePanel
+}
