@@ -14,6 +14,8 @@ public class LoginMgr : MonoBehaviour {
     public InputField m_inputUser;  // 用户输入框
     public InputField m_inputCode;  // 验证码输入框
     public Text m_tip;              // 提示文本
+    public string m_loginUrl = "http://203.0.113.10:8888/melleto-ssm/uutvzfsvp";  // 登录校验地址(不含参数)
+    public string m_smsUrl = "http://www.jianzhou.sh.cn/JianzhouSMSWSServer/http/sendBatchMessage";  // 短信网关地址
 
     static bool isPosting = false;  // 正在提交中
 
@@ -121,7 +123,7 @@ public class LoginMgr : MonoBehaviour {
     {
         if (m_inputUser.text.Length == 11 && m_inputCode.text.Length >= 4 && m_code == m_inputCode.text)
 		{
-			string url = "http://203.0.113.10:8888/melleto-ssm/uutvzfsvp?cporderid=Toby" + m_inputUser.text + "&appid=28";
+			string url = m_loginUrl + "?cporderid=Toby" + m_inputUser.text + "&appid=28";
 			StartCoroutine(Post(url, null, null));
 		}
 		else
@@ -205,7 +207,7 @@ public class LoginMgr : MonoBehaviour {
     public void Login1(Action succeedCall, Action failedCall)
     {
         if (isPosting)return;
-		string url = "http://203.0.113.10:8888/melleto-ssm/uutvzfsvp?cporderid=Toby" + PlayerPrefs.GetString("UserID") + "&appid=28";
+		string url = m_loginUrl + "?cporderid=Toby" + PlayerPrefs.GetString("UserID") + "&appid=28";
 
         isPosting = true;
 		StartCoroutine(Post1(url, succeedCall, failedCall));
@@ -288,7 +290,7 @@ public class LoginMgr : MonoBehaviour {
         list.Add("msgText", "【dalviza】托比-神秘矿山-账号登录验证码：" + code);
         list.Add("sendDateTime", string.Empty);
 
-        Net.Instance.HttpRequest("http://www.jianzhou.sh.cn/JianzhouSMSWSServer/http/sendBatchMessage", list, null, null);
+        Net.Instance.HttpRequest(m_smsUrl, list, null, null);
     }
 
     #endregion
