@@ -26,6 +26,9 @@ public abstract class EngineTest
 			}
 		}
 		foreach (KeyValuePair<FieldInfo, object> s in statics) s.Key.SetValue(null, s.Value);
+		// The virtual buttons' presses are kept by frame number, which starts again at 0.
+		((System.Collections.IDictionary)typeof(UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager)
+			.GetField("pressedAt", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
 		EngineHost.Echo = false;
 		EngineHost.Reset();
 	}
