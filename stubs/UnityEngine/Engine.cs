@@ -129,11 +129,12 @@ namespace UnityEngine
 			c.www = y as WWW;
 		}
 
+		// Due times are compared with a little slack, so that summed frame times reach them on the frame expected.
 		static void RunTimers()
 		{
 			foreach (Timer t in invokes.OrderBy(i => i.due).ToArray())
 			{
-				if (!invokes.Contains(t) || t.due > Time.time) continue;
+				if (!invokes.Contains(t) || t.due > Time.time + 1e-4f) continue;
 				if (t.owner.destroyed) { invokes.Remove(t); continue; }
 				if (t.routine != null)
 				{
@@ -173,7 +174,7 @@ namespace UnityEngine
 			Broadcast("OnGUI");
 			Event.current = null;
 			foreach (KeyValuePair<Object, float> d in destroyQueue.ToArray())
-				if (d.Value <= Time.time) { destroyQueue.Remove(d); Destroy(d.Key); }
+				if (d.Value <= Time.time + 1e-4f) { destroyQueue.Remove(d); Destroy(d.Key); }
 			Application.FinishLoad();
 		}
 
