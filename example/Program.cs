@@ -137,7 +137,7 @@ static class Program
 		}
 		step(1);
 
-		Console.WriteLine(string.Format("toby ({0:0.00}, {1:0.00})  door ({2:0.00}, {3:0.00})  saved creatures {4}  deaths {5}  level {6}",
+		Console.WriteLine(string.Format(System.Globalization.CultureInfo.InvariantCulture, "toby ({0:0.00}, {1:0.00})  door ({2:0.00}, {3:0.00})  saved creatures {4}  deaths {5}  level {6}",
 			tobyAt.x, tobyAt.y, doorAt.x, doorAt.y, PlayerPrefs.GetInt("creature0"), PlayerPrefs.GetInt("deaths"), Application.loadedLevelName));
 		return 0;
 	}
