@@ -66,11 +66,9 @@ public class L18_puzzleShowController : MonoBehaviour {
 		isPuzzleVisible = false;
 		if(puzzle != null){
 			puzzle.localPosition = posA.localPosition;
-				// Control and audio come back only when a puzzle transform is assigned; with
-				// puzzle null the player stays frozen after leaving.
-				toby.enabled =true;
-				tobyAudio.enabled = true;
 			}
+		toby.enabled =true;
+		tobyAudio.enabled = true;
 		}
 	}
 	void OnTriggerEnter2D(Collider2D other){ 
