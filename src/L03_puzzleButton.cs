@@ -18,12 +18,12 @@ public class L03_puzzleButton : MonoBehaviour
 
 	public ParticleSystem particleDust;
 	/// <summary>
-	/// This is static, so all buttons share one count, and it survives scene reloads.
+	/// This is static, so all buttons share one count; Start resets it when the level loads again.
 	/// </summary>
 	public static int numberOfPushedButtons;
 	void Start ()
 	{
-		
+		numberOfPushedButtons = 0;
 	}
 
 			/// <summary>
