@@ -91,7 +91,7 @@ public class Level03_puzzle : MonoBehaviour
         {
             // m counts presses, not distinct lit slots; pressing A again on a lit slot still
             // increments it.
-            if (m <= 3)
+            if (m < 3)
             {
                 buttons[index].SetActive(true);
                 m++;
