@@ -69,8 +69,7 @@ public class Level06_puzzle : MonoBehaviour
         {
         }
 
-        // Unlike the other menus, isTrigger is never set true here and only reset on a negative
-        // push, so a held positive stick steps every frame.
+        // isTrigger latches a held stick to one step until it returns to the centre.
         float input = Input.GetAxis("JoyStickL_GMF");
 
         if (Input.GetAxis("JoyStickL_GMF") != 0)
@@ -154,11 +153,12 @@ public class Level06_puzzle : MonoBehaviour
                         }
                     }
                 }
-                else
-                {
-                    isTrigger = false;
-                }
             }
+            isTrigger = true;
+        }
+        else
+        {
+            isTrigger = false;
         }
 
     }
