@@ -65,6 +65,7 @@ namespace UnityStandardAssets.CrossPlatformInput
                 GetComponent<AudioSource>().Play();
                 guiScript.GetComponent<PauseMenu>().PauseGame();
                 pauseControll.gameObject.SetActive(true);
+                return;
             }
 
             // Up arrow also confirms here, as the remote's confirm key.
@@ -99,8 +100,6 @@ namespace UnityStandardAssets.CrossPlatformInput
                 }
             }
 
-            // Escape also reaches this block, so in the same frame it can open the menu above and
-            // close it here.
             if (Input.GetKeyUp(KeyCode.JoystickButton1) || Input.GetKeyUp(KeyCode.Escape))
             {
                 // Back first closes the help panel and keeps the game paused, then on a second
