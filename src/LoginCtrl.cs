@@ -5,7 +5,7 @@ public class LoginCtrl : MonoBehaviour
 {
     public GameObject m_loginPrefab;
     public Text m_lable;
-    int hava;
+    static int hava;
 
     private void Awake()
     {
