@@ -21,7 +21,7 @@ public class LevelMenu_buttonController : MonoBehaviour
 		#endregion
 
 		// unlockedLevels must lie between 1 and buttons.Length, because it indexes buttons below.
-		unlockedLevels = PlayerPrefs.GetInt ("aa21d725xw7a");
+		unlockedLevels = PlayerPrefs.GetInt ("aa21d725xw7a", 1);
 
 		// position is 1-based, and the cursor starts on the highest unlocked level.
 		position = unlockedLevels;

@@ -19,9 +19,8 @@ public class LevelSelect : MonoBehaviour
 
     void Awake()
     {
-		// An absent key reads 0, which makes position 0 and buttons[-1] throws, so at least one
-		// level must be unlocked in saved data.
-		unlockedLevels = PlayerPrefs.GetInt("aa21d725xw7a");
+		// An absent key (a new player) reads as one unlocked level.
+		unlockedLevels = PlayerPrefs.GetInt("aa21d725xw7a", 1);
         position = unlockedLevels;
 
         // position is 1-based, so button index is position minus 1.
