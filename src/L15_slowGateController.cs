@@ -27,7 +27,7 @@ public class L15_slowGateController : MonoBehaviour {
 	private void Update ()
 	{
 		// Both values are absolute y, so the sound is muted on any frame the gate did not move.
-		positionDelta = Mathf.Abs (transform.localPosition.y - lastPosY);
+		positionDelta = Mathf.Abs (Mathf.Abs (transform.localPosition.y) - lastPosY);
 
 		lastPosY = Mathf.Abs (transform.localPosition.y);
 		if (positionDelta == 0)
