@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class L07_SandWormTrigger : MonoBehaviour
+public class L07_sandWormTrigger : MonoBehaviour
 {
 	public GameObject sandWorm;
 	private Animator anim;
