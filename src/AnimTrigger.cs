@@ -2,7 +2,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Scheduled animator changes, sound and camera shake, started once by the object named toby.
+/// Scheduled animator changes, sound and camera shake, started by the object named toby (once with oneUseOnly).
 /// </summary>
 public class AnimTrigger : MonoBehaviour {
     new AudioSource audio;
@@ -42,11 +42,11 @@ public class AnimTrigger : MonoBehaviour {
 
     private void OnTriggerEnter2D(Collider2D other)
     {
-        if (usedOnceAlready)
+        if (oneUseOnly && usedOnceAlready)
             return;
         if (other.name == "toby")
         {
-            // Set on the first entry, so later entries do nothing for this instance.
+            // Set on the first entry, so with oneUseOnly later entries do nothing for this instance.
             usedOnceAlready = true;
             // Shake and animation run on separate timers, so either can come first.
             Invoke("ShakeCamera", shakeDelay);
