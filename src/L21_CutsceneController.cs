@@ -130,9 +130,9 @@ public class L21_CutsceneController : MonoBehaviour {
 	
 	void OnTriggerEnter2D(Collider2D other){
 	
-		// The trigger flag is never cleared here, so re-entering starts the first cutscene again
-		// while it stays active.
+		// The flag is cleared as the cutscene starts, so re-entering does not replay it.
 		if(other.name=="toby" && isCutsceneTriggerActive){		
+		isCutsceneTriggerActive = false;
 		RunFirstCutscene();
 		}
 	}
@@ -164,11 +164,8 @@ public class L21_CutsceneController : MonoBehaviour {
 		cameraFollow.target = normalCamFollowTarget;
 		camSizer.SetCameraSize(3);
 	}
-	/// <summary>
-	/// Despite its name this sets size 3, the same as the normal camera.
-	/// </summary>
 	void ChangeCamSizeTo2(){
-		camSizer.SetCameraSize(3);
+		camSizer.SetCameraSize(2);
 	}
 
 	void FadeIn(){
