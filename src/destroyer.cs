@@ -94,8 +94,8 @@ public class destroyer : MonoBehaviour {
 		}
 		
 		if(other.name == objectToRespawn.name){
-			// Slows the game to half speed; MoveTobyToRespawn restores the speed saved at Start,
-			// but the other branches below never do.
+			// Slows the game to half speed; MoveTobyToRespawn and MoveToNextLevel restore the speed
+			// saved at Start.
 			Time.timeScale = 0.5f;
 			
 			if(GetComponent<AudioSource>() != null){
@@ -191,6 +191,7 @@ public class destroyer : MonoBehaviour {
 	}
 	
 	void MoveToNextLevel(){
+		Time.timeScale = originalTimeScale;
 		Application.LoadLevel(nextLevelName);
 	}
 	
