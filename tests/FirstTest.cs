@@ -6,10 +6,9 @@ public class LeavingLevelTests : EngineTest
 	[Fact]
 	public void TobyWalksRightIntoTheExitAndTheNextLevelLoads()
 	{
-		PlayerControllerTouchLayer toby = null;
 		EngineHost.Build(() =>
 		{
-			toby = Scene.Level();
+			Scene.Level();
 			Scene.Zone(Scene.Make("exit", 3, 0)).AddComponent<NextLevelCollider>().LevelToLoad = "Level02";
 			Scene.Zone(Scene.Make("box", 3, 5)).AddComponent<Rigidbody2D>().velocity = new Vector2(0, -5);
 		});

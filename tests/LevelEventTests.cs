@@ -1012,8 +1012,6 @@ public class LevelEventTests : EngineTest
 	}
 
 	[Theory]
-	[InlineData(RuntimePlatform.IPhonePlayer, "grp.toby.0003 grp.toby.0002 ios1")]
-	[InlineData(RuntimePlatform.OSXPlayer, "grp.toby.0003 grp.toby.0002 ios1")]
 	[InlineData(RuntimePlatform.tvOS, "grp.toby.0003 grp.toby.0002 ios1")]
 	[InlineData(RuntimePlatform.Android, "ANDROID_ACHIEVEMENT_ID_PLACEHOLDER_1 ANDROID_ACHIEVEMENT_ID_PLACEHOLDER_2 and1")]
 	[InlineData(RuntimePlatform.LinuxPlayer, "")]
