@@ -4,7 +4,7 @@ using Xunit;
 
 public class HazardTests : EngineTest, IDisposable
 {
-	public void Dispose() { Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Error: ")); }
+	public void Dispose() { NoErrors(); }
 
 	PlayerControllerTouchLayer p;
 	GameObject sp;

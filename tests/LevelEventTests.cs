@@ -36,7 +36,6 @@ public class LevelEventTests : EngineTest
 	static bool Shaking(Camera c) { return c.transform.position.z == -70; }
 	static int Logged(string s) { return EngineHost.Log.Count(l => l == s); }
 	static void Near(Vector3 e, Vector3 a) { Assert.True(Vector2.Distance(e, a) < 0.05f && e.z == a.z, e.x + "," + e.y + " != " + a.x + "," + a.y); }
-	static void Clean() { Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Error: ")); }
 
 	[Fact]
 	public void TobyReachesTheMenuAndTheTitleTakesOver()
@@ -69,7 +68,7 @@ public class LevelEventTests : EngineTest
 		Assert.NotEqual(new Vector3(5, 2, 0), p);
 		Assert.InRange(p.x, 4.9f, 5.1f);
 		Assert.InRange(p.y, 1.9f, 2.1f);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -99,7 +98,7 @@ public class LevelEventTests : EngineTest
 		Run(2);
 		Assert.True(Au(c).isPlaying && Shaking(cam));
 		Assert.Equal(100, t.transform.position.y);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -151,7 +150,7 @@ public class LevelEventTests : EngineTest
 		Run(1);
 		Assert.True(plant.GetBool("attack"));
 		Assert.Single(Au(c).played);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -200,7 +199,7 @@ public class LevelEventTests : EngineTest
 		Assert.Null(Object.FindObjectOfType<L07_sandStormParent>());
 		Run(2);
 		Assert.NotNull(Object.FindObjectOfType<L07_sandStormParent>());
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -224,7 +223,7 @@ public class LevelEventTests : EngineTest
 		Run(1.7f);
 		Assert.Equal(1, c.direction);
 		Assert.Equal(1, c.transform.localScale.x);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -263,7 +262,7 @@ public class LevelEventTests : EngineTest
 		Run(3);
 		Assert.Equal(0, sh.material.color.a, 2);
 		Assert.Equal(new Color(0.2f, 0.3f, 0.4f, sh.material.color.a), sh.material.color);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -319,7 +318,7 @@ public class LevelEventTests : EngineTest
 		Run(1);
 		Assert.True(m.runAvalanche && Au(m).isPlaying);
 		Assert.InRange(m.transform.position.x, 0.9f, 1.1f);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -389,7 +388,7 @@ public class LevelEventTests : EngineTest
 		Assert.True(t.enabled && !t.GetComponent<Rigidbody2D>().isKinematic);
 		Assert.Equal(t.transform.Find("cameraTobyFollowObject"), f.target);
 		Assert.Equal(clips[7], main.played.Last());
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -425,7 +424,7 @@ public class LevelEventTests : EngineTest
 		t.gameObject.SetActive(false);
 		EngineHost.Step();
 		Assert.Equal(0.5f, rail.volume, 4);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -480,7 +479,7 @@ public class LevelEventTests : EngineTest
 		Run(2);
 		Assert.Single(ta.played);
 		Assert.Equal(0, dark.color.a);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -543,7 +542,7 @@ public class LevelEventTests : EngineTest
 		Assert.True(thrower.GetBool("throwingGrenades"));
 		At(t, -10);
 		Assert.False(thrower.GetBool("throwingGrenades"));
-		Clean();
+		NoErrors();
 	}
 
 	L21_CutsceneController Cut()
@@ -641,7 +640,7 @@ public class LevelEventTests : EngineTest
 		Assert.Equal(c.normalCamFollowTarget, c.cameraFollow.target);
 		Assert.Equal(3, cam.orthographicSize);
 		Assert.Equal(1, Logged("run first cutscene"));
-		Clean();
+		NoErrors();
 	}
 
 	static evilTobyController[] End(GameObject root, bool good)
@@ -709,7 +708,7 @@ public class LevelEventTests : EngineTest
 		Assert.Equal("", Application.loadedLevelName);
 		Run(crown ? 11.5f : 1.5f);
 		Assert.Equal(crown ? "Level_CreditsEvil" : "LS_00-00", Application.loadedLevelName);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -762,7 +761,7 @@ public class LevelEventTests : EngineTest
 		Assert.True(wa.isPlaying);
 		Assert.False(arrow.activeSelf || bush.activeSelf);
 		Assert.True(ring2 == null);
-		Clean();
+		NoErrors();
 	}
 
 	AnimTrigger Trig(string n, float x)
@@ -833,7 +832,7 @@ public class LevelEventTests : EngineTest
 		Assert.Equal(0.5f, grass.speed);
 		Assert.Equal(3, bob.transform.localPosition.x);
 		Assert.Equal(Mathf.Sin(Time.time * 2) * 0.5f, bob.transform.localPosition.y, 4);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -877,7 +876,7 @@ public class LevelEventTests : EngineTest
 		Assert.Single(birds.played);
 		At(t, 6);
 		Assert.Equal(1, river.volume);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -929,7 +928,7 @@ public class LevelEventTests : EngineTest
 		Assert.True(_GAME_SETTINGS.playSounds);
 		ui.MusicTurnOnOff();
 		Assert.False(_GAME_SETTINGS.playMusic);
-		Clean();
+		NoErrors();
 	}
 
 	static SaveCreature Creature(int n, float x)
@@ -983,7 +982,7 @@ public class LevelEventTests : EngineTest
 		Assert.True(g.panel.activeSelf);
 		Run(0.2f);
 		Assert.False(g.panel.activeSelf);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -1008,7 +1007,7 @@ public class LevelEventTests : EngineTest
 		Assert.True(b.gameObject.activeSelf);
 		At(t, 4);
 		Assert.Equal("2", g.savedCreaturesText.text);
-		Clean();
+		NoErrors();
 	}
 
 	[Theory]
@@ -1036,7 +1035,7 @@ public class LevelEventTests : EngineTest
 		Assert.True(a == null);
 		Run(1);
 		Assert.Equal("LS_00-00", Application.loadedLevelName);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -1081,7 +1080,7 @@ public class LevelEventTests : EngineTest
 		Scene.Tap(KeyCode.R);
 		Assert.Equal(2, built);
 		Assert.NotNull(GameObject.Find("music"));
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]

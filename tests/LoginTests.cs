@@ -84,7 +84,6 @@ public class LoginTests : EngineTest, IDisposable
 
 	static bool LoggedIn() { return EngineHost.RunUntil(() => PlayerPrefs.GetInt("login") == 1, 5); }
 
-	static void NoErrors() { Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Error: ")); }
 
 	[Fact]
 	public void PaidPhoneLogsInWithItsSmsCodeAndTheMenuLogsItOut()

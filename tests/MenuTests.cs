@@ -17,7 +17,6 @@ public class MenuTests : EngineTest
 		return go;
 	}
 
-	static void NoErrors() { Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Error: ")); }
 
 	// The level select scene: scenes Level00 and L1..Ln (build indices 0..n), n clickable level buttons at
 	// x = 1, 3, 5... with their map rings, the unlock-all buttons, the level picker, and LevelSelect (or

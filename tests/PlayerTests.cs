@@ -4,7 +4,7 @@ using Xunit;
 
 public class PlayerTests : EngineTest, IDisposable
 {
-	public void Dispose() { Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Error: ")); }
+	public void Dispose() { NoErrors(); }
 	PlayerControllerTouchLayer p;
 	Rigidbody2D Rb { get { return p.GetComponent<Rigidbody2D>(); } }
 	Animator An { get { return p.skeleton.GetComponent<Animator>(); } }

@@ -19,7 +19,6 @@ public class PuzzleTests : EngineTest
 	static void Click(Component c) { EngineHost.ClickScreen(EngineHost.ScreenPoint(c.transform.position)); EngineHost.Step(); }
 	static void Click(GameObject g) { Click(g.transform); }
 	static void Stick(float v) { EngineHost.SetAxis("JoyStickL_GMF", v); EngineHost.Step(3); EngineHost.SetAxis("JoyStickL_GMF", 0); EngineHost.Step(); }
-	static void Clean() { Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Error: ")); }
 	static bool[] On(GameObject[] gs) { return gs.Select(g => g.activeSelf).ToArray(); }
 	AudioSource TobyAudio { get { return toby.transform.Find("skeleton").GetComponent<AudioSource>(); } }
 	bool Frozen { get { return !toby.enabled && !TobyAudio.enabled; } }
@@ -97,7 +96,7 @@ public class PuzzleTests : EngineTest
 		Tap(KeyCode.E);
 		EngineHost.Run(1);
 		Assert.True(gate.isDoorOpened && toby.enabled && TobyAudio.enabled && panel == null);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -118,7 +117,7 @@ public class PuzzleTests : EngineTest
 		EngineHost.Step(2);
 		foreach (int i in new[] { 0, 2, 5 }) Click(b[i]);
 		Assert.True(b[0].puzzleMainScript.puzzleOK);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -155,7 +154,7 @@ public class PuzzleTests : EngineTest
 		Stick(-1); Stick(-1);
 		Scene.Tap(KeyCode.JoystickButton0);
 		Assert.Equal("Level04", Application.loadedLevelName);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -196,7 +195,7 @@ public class PuzzleTests : EngineTest
 		Assert.False(gate.isDoorOpened);
 		EngineHost.Run(2);
 		Assert.True(gate.isDoorOpened && gate.door.localPosition.y > 1 && k.lano1.localPosition.y < -0.01f);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -253,7 +252,7 @@ public class PuzzleTests : EngineTest
 		Assert.True(mini.isDoorOpened);
 		Assert.False(s1.isSwitchOn || s2.isSwitchOn);
 		Assert.Equal(Green, t.doorLight1.color);
-		Clean();
+		NoErrors();
 	}
 
 	L18_puzzleShowController sh;
@@ -301,7 +300,7 @@ public class PuzzleTests : EngineTest
 		Tap(KeyCode.E);
 		EngineHost.Run(0.5f);
 		Assert.True(gate.isDoorOpened && toby.enabled && TobyAudio.enabled && p6 == null);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -336,7 +335,7 @@ public class PuzzleTests : EngineTest
 		Walk(-10);
 		Assert.False(sh.isPuzzleVisible || pz.activeSelf);
 		Assert.True(toby.enabled && TobyAudio.enabled);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -360,7 +359,7 @@ public class PuzzleTests : EngineTest
 		Assert.Equal(new[] { false, true, false }, On(fr.Take(3).ToArray()));
 		Stick(1);
 		Assert.Equal(new[] { false, false, true, false }, On(fr.Take(4).ToArray()));
-		Clean();
+		NoErrors();
 	}
 
 	L12_puzzleShower s12;
@@ -402,7 +401,7 @@ public class PuzzleTests : EngineTest
 		Until(() => k12[1].actualPosition == 1, KeyCode.E, 16);
 		Assert.True(gate.isDoorOpened && toby.enabled && !s12.isPuzzleShowed);
 		Assert.Equal(20, s12.puzzle.localPosition.y);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -422,7 +421,7 @@ public class PuzzleTests : EngineTest
 		Walk(-10);
 		Assert.False(s12.isPuzzleShowed);
 		Assert.True(toby.enabled && TobyAudio.enabled);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -452,7 +451,7 @@ public class PuzzleTests : EngineTest
 		p.SendMessage("HidePuzzlePanel");
 		EngineHost.Step();
 		Assert.False(r[0].enabled);
-		Clean();
+		NoErrors();
 	}
 
 	L15_puzzle p15;
@@ -509,7 +508,7 @@ public class PuzzleTests : EngineTest
 		EngineHost.Run(0.5f);
 		Assert.False(p15.gameObject.activeSelf);
 		Assert.True(toby.enabled && TobyAudio.enabled && gate.isDoorOpened);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -532,7 +531,7 @@ public class PuzzleTests : EngineTest
 		Assert.Single(sa.played);
 		EngineHost.Run(0.5f);
 		Assert.False(p15.gameObject.activeSelf);
-		Clean();
+		NoErrors();
 	}
 
 	L18_puzzlePanelController pc;
@@ -603,7 +602,7 @@ public class PuzzleTests : EngineTest
 		Assert.True(el.floor.localPosition.y == -2 && pc.transform.localPosition.y == 20);
 		Assert.True(kc.crystal.localPosition == new Vector3(9.3f, -.09f, 0));
 		Assert.Equal(345, kc.crystal.localEulerAngles.z, 2);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -628,6 +627,6 @@ public class PuzzleTests : EngineTest
 		Walk(-10); Walk(0);
 		Assert.False(sh.isPuzzleVisible);
 		Assert.False(el.isElevatorMoving);
-		Clean();
+		NoErrors();
 	}
 }

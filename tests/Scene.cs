@@ -32,6 +32,9 @@ public abstract class EngineTest
 		EngineHost.Echo = false;
 		EngineHost.Reset();
 	}
+
+	/// <summary>No script threw or logged an error (the stand-in logs both as "Error: " lines).</summary>
+	protected static void NoErrors() { Xunit.Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Error: ")); }
 }
 
 /// <summary>

@@ -18,7 +18,6 @@ public class ThingsToUseTests : EngineTest
 	static float Ang(Object o) { return Tr(o).eulerAngles.z; }
 	static float Y(Object o) { return Tr(o).position.y; }
 	static void Use() { EngineHost.PressButton("USE"); EngineHost.Step(); }
-	static void Ok() { Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Error: ")); }
 
 	// A Door2Controller finding its children door, posA (0, 0) and posB (0, 2).
 	static Door2Controller Door(float x = 5)
@@ -79,7 +78,7 @@ public class ThingsToUseTests : EngineTest
 		Assert.Equal(330, Ang(k.paka_paka), 0);
 		Assert.Equal(0, d.door.localPosition.y, 3);
 		Assert.Equal(2, N(u));
-		Ok();
+		NoErrors();
 	}
 
 	[Fact]
@@ -114,7 +113,7 @@ public class ThingsToUseTests : EngineTest
 		Assert.True(off.GetComponent<BoxCollider2D>().enabled);
 		Scene.Tap(KeyCode.E, 5);
 		Assert.Equal(new[] { 1, 2, 1 }, new[] { N(u1), N(u2), N(u3) });
-		Ok();
+		NoErrors();
 	}
 
 	static T Pk<T>(L04_doorMoveUp u) where T : Component
@@ -178,7 +177,7 @@ public class ThingsToUseTests : EngineTest
 		Assert.Equal(new[] { 1, 3, 1, 2 }, new[] { N(ua), N(ub), N(uc), N(ud) });
 		Assert.Equal(0, Ang(a.paka_paka), 1);
 		Assert.Equal(1, Y(a.paka_svetlo), 3);
-		Ok();
+		NoErrors();
 	}
 
 	static T Btn<T>(float x) where T : Component
@@ -223,7 +222,7 @@ public class ThingsToUseTests : EngineTest
 		EngineHost.Step(40);
 		Assert.Equal(0, Y(b.controledObject2), 3);
 		Assert.True(On(b.buttonShadow));
-		Ok();
+		NoErrors();
 	}
 
 	static L04_elevatorController Cycler()
@@ -276,7 +275,7 @@ public class ThingsToUseTests : EngineTest
 		EngineHost.Step(2);
 		Assert.Equal(0, Y(o.controledObject), 3);
 		Assert.Equal(2, Y(c), 3);
-		Ok();
+		NoErrors();
 	}
 
 	[Fact]
@@ -301,7 +300,7 @@ public class ThingsToUseTests : EngineTest
 		Assert.Equal(3, Y(l), 2);
 		Scene.Tap(KeyCode.E, 30);
 		Assert.Equal(0, Y(l), 2);
-		Ok();
+		NoErrors();
 	}
 
 	[Fact]
@@ -361,7 +360,7 @@ public class ThingsToUseTests : EngineTest
 		EngineHost.Run(0.6f);
 		Assert.Equal(7, Y(f.floor), 3);
 		Assert.True(d.isDoorOpened);
-		Ok();
+		NoErrors();
 	}
 
 	[Fact]
@@ -386,7 +385,7 @@ public class ThingsToUseTests : EngineTest
 		Assert.False(wa.GetBool("isBreaking"));
 		Assert.False(sq.activeSelf);
 		Assert.True(d.isDoorOpened);
-		Ok();
+		NoErrors();
 	}
 
 	[Fact]
@@ -434,7 +433,7 @@ public class ThingsToUseTests : EngineTest
 		Assert.True(d.GetComponent<AudioSource>().isPlaying);
 		EngineHost.Run(9);
 		Assert.False(d.GetComponent<AudioSource>().isPlaying);
-		Ok();
+		NoErrors();
 	}
 
 	[Fact]
@@ -487,7 +486,7 @@ public class ThingsToUseTests : EngineTest
 		Assert.Equal(0, Y(w.wall), 3);
 		inv.SendMessage("TurnWallOn");
 		Assert.True(inv.enabled);
-		Ok();
+		NoErrors();
 	}
 
 	static MainAudioPlayer Mixer()
@@ -528,7 +527,7 @@ public class ThingsToUseTests : EngineTest
 		EngineHost.Run(1);
 		Assert.True(cp.fall);
 		Assert.False(cp.GetComponent<Rigidbody2D>().isKinematic);
-		Ok();
+		NoErrors();
 	}
 
 	static void Hit(GameObject g, float vx, float vy)
@@ -605,7 +604,7 @@ public class ThingsToUseTests : EngineTest
 		t.transform.position = new Vector3(0, 9, 0); EngineHost.Run(1.5f);
 		t.transform.position = new Vector3(0, 20, 0); EngineHost.Run(0.6f);
 		Assert.True(pa.GetBool("collapse"));
-		Ok();
+		NoErrors();
 	}
 
 	[Fact]
@@ -655,7 +654,7 @@ public class ThingsToUseTests : EngineTest
 		Assert.Equal(0, Y(ab) + Y(mp) + Y(lk), 3);
 		Assert.Equal(0, k.position);
 		Assert.Equal(0, Ang(k), 2);
-		Ok();
+		NoErrors();
 	}
 
 	static Transform Tower<T>(float x, int n) where T : Component
@@ -722,7 +721,7 @@ public class ThingsToUseTests : EngineTest
 		EngineHost.Run(2);
 		Assert.Equal(90, Ang(b1), 2);
 		Assert.Equal(180, Ang(b2), 2);
-		Ok();
+		NoErrors();
 	}
 
 	[Fact]
@@ -759,7 +758,7 @@ public class ThingsToUseTests : EngineTest
 		Assert.Equal(new Vector3(1, 3, 0), n.transform.position);
 		s.SendMessage("RespawnSwingPlatform"); EngineHost.Step();
 		Assert.True(n == null);
-		Ok();
+		NoErrors();
 	}
 
 	[Fact]
@@ -785,7 +784,7 @@ public class ThingsToUseTests : EngineTest
 		Assert.True(cog.GetComponent<CircleCollider2D>().enabled);
 		Assert.True(push.activeSelf);
 		Assert.True(r.AnimatedSwingRope.GetBool("swing"));
-		Ok();
+		NoErrors();
 	}
 
 	[Fact]
@@ -821,6 +820,6 @@ public class ThingsToUseTests : EngineTest
 		Assert.True(h.GetComponent<AudioSource>().isPlaying);
 		EngineHost.Run(1);
 		Assert.Equal(-1, Y(h), 3);
-		Ok();
+		NoErrors();
 	}
 }
