@@ -35,7 +35,7 @@ static class Program
 		{
 			GameObject gm = Make("_GM", 0, 0);
 			gm.AddComponent<ControllType>();
-			gm.AddComponent<Fading>();
+			gm.AddComponent<Fading>().cover = Make("fadeCover", 0, 0).AddComponent<SpriteRenderer>();
 			Make("GamecenterController", 0, 0).AddComponent<GamecenterController>();
 			GameObject cam = Make("Main Camera", 0, 0);
 			cam.tag = "MainCamera";

@@ -6,6 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Fading : MonoBehaviour {
 
+	public SpriteRenderer cover;
 	public float fadeSpeed = 0.8f;
 	public float alpha = 0;
 	int fadeDir = 0;
@@ -19,5 +20,8 @@ public class Fading : MonoBehaviour {
 
 	void Update () {
 		alpha = Mathf.Clamp (alpha + fadeDir * fadeSpeed * Time.deltaTime, 0, 1);
+		Color col = cover.color;
+		col.a = alpha;
+		cover.color = col;
 	}
 }

@@ -71,7 +71,7 @@ public static class Scene
 	{
 		GameObject gm = Make("_GM");
 		gm.AddComponent<ControllType>();
-		gm.AddComponent<Fading>();
+		gm.AddComponent<Fading>().cover = Add<SpriteRenderer>("fadeCover");
 		return gm;
 	}
 
