@@ -37,7 +37,7 @@ public class UI_SoundEffectsSwitcher : MonoBehaviour {
     }
 
     /// <summary>
-    /// Only flips the flag. Whatever plays music has to read playMusic itself.
+    /// Flips the flag; each level's MusicPlayer mutes its music while playMusic is false.
     /// </summary>
     public void MusicTurnOnOff()
     {

@@ -45,6 +45,7 @@ namespace UnityEngine
 		public float volume { get; set; } = 1f;
 		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
+		public bool mute { get; set; }
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; played.Add(clip); }
 		public void PlayOneShot(AudioClip clip) { played.Add(clip); }
