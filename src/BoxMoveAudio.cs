@@ -25,7 +25,7 @@ public class BoxMoveAudio : MonoBehaviour {
     if (rig.velocity.x > 0.1f || rig.velocity.x < -0.1f)
     {
      // Any movement faster than 0.1 gives at least volume 0.1.
-     audio.volume = Mathf.Clamp( Mathf.Abs(rig.velocity.x * 2 + addToVolume), 0.1f, 1f);
+     audio.volume = Mathf.Clamp( Mathf.Abs(rig.velocity.x) * 2 + addToVolume, 0.1f, 1f);
     }
     else
     {

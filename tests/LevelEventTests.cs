@@ -680,6 +680,7 @@ public class LevelEventTests : EngineTest
 		Assert.Equal(0, PlayerPrefs.GetInt("changePositionAfterLoad"));
 		At(t, crown ? 2 : -2, 5);
 		Scene.Tap(KeyCode.E);
+		if (crown) Scene.Tap(KeyCode.E);
 		Assert.Equal(crown, cr.tobysCrown.activeSelf);
 		Assert.Equal(!crown, cr.GetComponent<SpriteRenderer>().enabled);
 		Assert.Equal(!crown, pk.isPakaActive);
@@ -705,6 +706,7 @@ public class LevelEventTests : EngineTest
 		}
 		Assert.True(evil[0].transform.position.x < -5 && evil[2].transform.position.x > 8 || !crown);
 		Assert.Equal(0, Logged(crown ? "run third cutscene" : "run second cutscene"));
+		Assert.Equal(1, Logged(crown ? "run second cutscene" : "run third cutscene"));
 		Assert.Equal("", Application.loadedLevelName);
 		Run(crown ? 11.5f : 1.5f);
 		Assert.Equal(crown ? "Level_CreditsEvil" : "LS_00-00", Application.loadedLevelName);
@@ -883,7 +885,7 @@ public class LevelEventTests : EngineTest
 	public void SoundFollowsSpeedAndOnlyTheBarrelSplashes()
 	{
 		Rigidbody2D box = null, ram = null;
-		AudioSource ba = null, ma = null, sa = null;
+		AudioSource ba = null, ma = null, sa = null, music = null;
 		Collider2D barrel = null, crate = null;
 		UI_SoundEffectsSwitcher ui = null;
 		AudioClip[] clips = Clips(8);
@@ -892,7 +894,7 @@ public class LevelEventTests : EngineTest
 			BoxMoveAudio b = Scene.Add<BoxMoveAudio>("box");
 			(box = b.gameObject.AddComponent<Rigidbody2D>()).isKinematic = true;
 			ba = Au(b);
-			b.maxVol = 0.6f; b.controlPitchToo = true;
+			b.maxVol = 0.6f; b.addToVolume = 0.1f; b.controlPitchToo = true;
 			L18_beranidloSoundPlayer r = Scene.Add<L18_beranidloSoundPlayer>("ram", 0, 10);
 			(ram = r.gameObject.AddComponent<Rigidbody2D>()).isKinematic = true;
 			ma = Au(r._mainAudioPlayer = Scene.Add<MainAudioPlayer>("mainAudio"));
@@ -901,8 +903,10 @@ public class LevelEventTests : EngineTest
 			barrel = Scene.Add<BoxCollider2D>("barrel", 0, 30);
 			crate = Scene.Add<BoxCollider2D>("crate", 5, 30);
 			ui = Scene.Add<UI_SoundEffectsSwitcher>("options");
+			music = Scene.Add<AudioSource>("music");
+			music.gameObject.AddComponent<MusicPlayer>();
 		});
-		foreach (float[] v in new[] { new[] { 0.5f, 0.6f, 1.2f }, new[] { -0.2f, 0.4f, 1 }, new[] { 0.05f, 0, 0.6f } })
+		foreach (float[] v in new[] { new[] { 0.5f, 0.6f, 1.2f }, new[] { -0.2f, 0.5f, 1.1f }, new[] { 0.05f, 0, 0.6f } })
 		{
 			box.velocity = new Vector2(v[0], 0);
 			EngineHost.Step();
@@ -927,7 +931,11 @@ public class LevelEventTests : EngineTest
 		Assert.Equal(1, AudioListener.volume);
 		Assert.True(_GAME_SETTINGS.playSounds);
 		ui.MusicTurnOnOff();
-		Assert.False(_GAME_SETTINGS.playMusic);
+		EngineHost.Step();
+		Assert.True(music.mute);
+		ui.MusicTurnOnOff();
+		EngineHost.Step();
+		Assert.False(music.mute);
 		NoErrors();
 	}
 
