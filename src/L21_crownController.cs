@@ -37,8 +37,7 @@ public class L21_crownController : MonoBehaviour {
 
 	void TakeCrown(){
 		print ("takeCrown");
-		// Nothing stops a second press while the player is still in range, which would schedule
-		// the cutscene again.
+		enabled = false;
 		Invoke ("RunSecondCutscene", 1);
 		gameObject.GetComponent<SpriteRenderer>().enabled = false;
 		tobysCrown.SetActive(true);
