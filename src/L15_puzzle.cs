@@ -12,6 +12,11 @@ public class L15_puzzle : MonoBehaviour {
 	public L15_puzzleKolicek[] kolicky;
 	public int[] wantedPositions;
 
+	void Start ()
+	{
+		CheckCombination ();
+	}
+
 	public void CheckCombination ()
 	{
 		bool allRight = true;
