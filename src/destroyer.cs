@@ -94,8 +94,8 @@ public class destroyer : MonoBehaviour {
 		}
 		
 		if(other.name == objectToRespawn.name){
-			// Slows the game to half speed; MoveTobyToRespawn and MoveToNextLevel restore the speed
-			// saved at Start.
+			// Slows the game to half speed; MoveTobyToRespawn, MoveToNextLevel and the destroying
+			// branch restore the speed saved at Start.
 			Time.timeScale = 0.5f;
 			
 			if(GetComponent<AudioSource>() != null){
@@ -128,6 +128,7 @@ public class destroyer : MonoBehaviour {
 		else if(other.name == objectToRespawn.name && moveToNextLevel == false && death == false && respawn == false ||
 		objectToRespawn == null || spawner == null){
 			Destroy(other.gameObject);
+			Time.timeScale = originalTimeScale;
 		}
 		else if(other.name == objectToRespawn.name && respawn == true && death == false){
 			Invoke("Respawn",respawnDelay);

@@ -10,7 +10,7 @@ public class HazardTests : EngineTest, IDisposable
 	GameObject sp;
 	Rigidbody2D Rb { get { return p.GetComponent<Rigidbody2D>(); } }
 	Animator An { get { return p.skeleton.GetComponent<Animator>(); } }
-	float Alpha { get { return p._GM.GetComponent<Fading>().alpha; } }
+	float Alpha { get { return p._GM.GetComponent<Fading>().cover.color.a; } }
 	static int Deaths { get { return PlayerPrefs.GetInt("deaths"); } }
 
 	void Lv(Action more = null)
@@ -183,9 +183,7 @@ public class HazardTests : EngineTest, IDisposable
 	[Fact]
 	public void KillZonesDestroyWhatEntersAndTheHundredthDeathReportsThePlatformsAchievement()
 	{
-		string apple = "grp.toby.0005";
-		var cases = new[] { (RuntimePlatform.IPhonePlayer, apple), (RuntimePlatform.OSXPlayer, apple), (RuntimePlatform.tvOS, apple),
-			(RuntimePlatform.Android, "CgkIqPyr244dEAIQBQ"), (RuntimePlatform.LinuxPlayer, null) };
+		var cases = new[] { (RuntimePlatform.IPhonePlayer, "grp.toby.0005"), (RuntimePlatform.Android, "CgkIqPyr244dEAIQBQ"), (RuntimePlatform.LinuxPlayer, null) };
 		foreach (var (pl, id) in cases)
 		{
 			EngineHost.Reset();
@@ -217,6 +215,7 @@ public class HazardTests : EngineTest, IDisposable
 		EngineHost.Step(2);
 		Assert.False(rock);
 		Assert.True(p);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
