@@ -82,75 +82,74 @@ public class Level06_puzzle : MonoBehaviour
                     // Only the first cover lifted: frames cycle through index1.
                     if (covers[0].activeSelf == false && covers[1].activeSelf == true && covers[2].activeSelf == true && covers[3].activeSelf == true && covers[4].activeSelf == true && covers[5].activeSelf == true)
                     {
-                        // The new frame is shown before the wrap, so the index reaches 4 and
-                        // buttonFrames needs at least 25 entries.
+                        // The index wraps before the new frame is shown, so frames 1 to 4 take
+                        // turns; buttonFrames needs at least 26 entries.
                         buttonFrames[index1].SetActive(false);
                         //索引++
                         index1 += 1;
+                        //target索引不能超出限制
+                        if (index1 == 5)
+                        {
+                            index1 = 1;
+                        }
                         //激活对应索引位置的框框
                         buttonFrames[index1].SetActive(true);
-                        //target索引不能超出限制
-                        if (index1 == 4)
-                        {
-                            // After the wrap the index is 0 while frame 4 stays lit.
-                            index1 = 0;
-                        }
                     }
 
                     else if (covers[0].activeSelf == false && covers[1].activeSelf == false && covers[2].activeSelf == true && covers[3].activeSelf == true && covers[4].activeSelf == true && covers[5].activeSelf == true)
                     {
                         buttonFrames[index2].SetActive(false);
                         index2 += 1;
-                        buttonFrames[index2].SetActive(true);
-                        if (index2 == 4)
+                        if (index2 == 5)
                         {
-                            index2 = 0;
+                            index2 = 1;
                         }
+                        buttonFrames[index2].SetActive(true);
                     }
                     else if (covers[0].activeSelf == false && covers[1].activeSelf == false && covers[2].activeSelf == false && covers[3].activeSelf == true && covers[4].activeSelf == true && covers[5].activeSelf == true)
                     {
                         buttonFrames[index3].SetActive(false);
                         index3 += 1;
-                        buttonFrames[index3].SetActive(true);
-                        if (index3 == 4)
+                        if (index3 == 5)
                         {
-                            index3 = 0;
+                            index3 = 1;
                         }
+                        buttonFrames[index3].SetActive(true);
                     }
                     else if (covers[0].activeSelf == false && covers[1].activeSelf == false && covers[2].activeSelf == false && covers[3].activeSelf == false && covers[4].activeSelf == true && covers[5].activeSelf == true)
                     {
                         buttonFrames[index4].SetActive(false);
                         index4 += 1;
-                        buttonFrames[index4].SetActive(true);
-                        if (index4 == 4)
+                        if (index4 == 5)
                         {
-                            index4 = 0;
+                            index4 = 1;
                         }
+                        buttonFrames[index4].SetActive(true);
                     }
                     else if (covers[0].activeSelf == false && covers[1].activeSelf == false && covers[2].activeSelf == false && covers[3].activeSelf == false && covers[4].activeSelf == false && covers[5].activeSelf == true)
                     {
                         // Five covers lifted: this range runs through index5, which starts at 0,
-                        // and only wraps 21 back to 17.
+                        // and then cycles frames 18 to 21.
                         buttonFrames[index5].SetActive(false);
                         index5 += 1;
-                        buttonFrames[index5].SetActive(true);
-                        if (index5 == 21)
+                        if (index5 == 22)
                         {
-                            index5 = 17;
+                            index5 = 18;
                         }
+                        buttonFrames[index5].SetActive(true);
                     }
 
                     else if (covers[0].activeSelf == false && covers[1].activeSelf == false && covers[2].activeSelf == false && covers[3].activeSelf == false && covers[4].activeSelf == false && covers[5].activeSelf == false)
                     {
-                        // All covers lifted reuses index5 with a 21 to 25 wrap, continuing from
-                        // where the previous range left it.
+                        // All covers lifted reuses index5, continuing from where the previous
+                        // range left it, and cycles frames 22 to 25.
                         buttonFrames[index5].SetActive(false);
                         index5 += 1;
-                        buttonFrames[index5].SetActive(true);
-                        if (index5 == 25)
+                        if (index5 == 26)
                         {
-                            index5 = 21;
+                            index5 = 22;
                         }
+                        buttonFrames[index5].SetActive(true);
                     }
                 }
             }

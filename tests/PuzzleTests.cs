@@ -348,17 +348,19 @@ public class PuzzleTests : EngineTest
 			Level06_puzzle p = g.AddComponent<Level06_puzzle>();
 			p.puzzle06 = g.transform;
 			p.covers = cv = Each(6, i => Go("cover", 0, 0, g.transform));
-			p.buttonFrames = fr = Each(25, i => Go("frame", 0, 0, g.transform));
+			p.buttonFrames = fr = Each(26, i => Go("frame", 0, 0, g.transform));
 			foreach (GameObject f in fr) f.SetActive(false);
 		});
 		EngineHost.Step();
 		Assert.True(fr[0].activeSelf);
 		Scene.Tap(KeyCode.JoystickButton0);
 		Assert.False(cv[0].activeSelf);
-		Stick(1); Stick(-1);
-		Assert.Equal(new[] { false, true, false }, On(fr.Take(3).ToArray()));
-		Stick(1);
-		Assert.Equal(new[] { false, false, true, false }, On(fr.Take(4).ToArray()));
+		Stick(-1);
+		foreach (int lit in new[] { 1, 2, 3, 4, 1 })
+		{
+			Stick(1);
+			Assert.Equal(fr.Select((f, i) => i == lit), On(fr));
+		}
 		NoErrors();
 	}
 
@@ -492,6 +494,7 @@ public class PuzzleTests : EngineTest
 		EngineHost.Build(() => { Level(); L15(); });
 		EngineHost.Run(1.1f);
 		Assert.True(sh15.isPuzzleShowed && p15.transform.localPosition == new Vector3(0, 0, 0) && Frozen);
+		Assert.Equal(new[] { 0, 0 }, p15.kolicky.Select(x => x.state));
 		Tap(KeyCode.LeftArrow);
 		Assert.Equal(3, c15.positionNum);
 		Assert.Equal(0.4f, c15.whiteHint.localScale.x);
