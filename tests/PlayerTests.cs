@@ -16,6 +16,8 @@ public class PlayerTests : EngineTest, IDisposable
 	}
 	void At(float x, float y) { p.transform.position = new Vector3(x, y, 0); Rb.velocity = Vector2.zero; }
 	float Jump(KeyCode k = KeyCode.UpArrow) { Scene.Tap(k); float v = Rb.velocity.y; Rb.velocity = Vector2.zero; return v; }
+	// The speed one step moves it at (ground friction slows the velocity read after the step).
+	static float Speed(Component c) { float x = c.transform.position.x; EngineHost.Step(); return (c.transform.position.x - x) / EngineHost.FrameTime; }
 	static T Zone<T>(string n, float x, float w = 1) where T : Component { return Scene.Zone(Scene.Make(n, x), w).AddComponent<T>(); }
 
 	[Fact]
@@ -28,8 +30,11 @@ public class PlayerTests : EngineTest, IDisposable
 		Assert.False(p.facingRight);
 		EngineHost.Step();
 		Assert.Equal(0f, Rb.velocity.x);
-		Scene.Hold(KeyCode.RightArrow, 3);
-		Assert.True(p.facingRight && Rb.velocity.x == 1f);
+		EngineHost.Press(KeyCode.RightArrow);
+		EngineHost.Step(2);
+		Assert.Equal(1f, Speed(p), 3);
+		Assert.True(p.facingRight);
+		EngineHost.Release(KeyCode.RightArrow);
 		Scene.Tap(KeyCode.UpArrow);
 		Assert.Equal(6f, Rb.velocity.y, 3);
 		Assert.True(An.GetBool("Jump"));
@@ -100,18 +105,15 @@ public class PlayerTests : EngineTest, IDisposable
 		At(0, 0);
 		p.isOnSwingPlatform = true;
 		p.swingPlatformXvelocity = 0.5f;
-		EngineHost.Step();
-		Assert.Equal(0.5f, Rb.velocity.x);
+		Assert.Equal(0.5f, Speed(p), 3);
 		Assert.False(An.GetBool("isWalkAnimAllowed"));
 		EngineHost.Press(KeyCode.D);
-		EngineHost.Step();
-		Assert.Equal(1.5f, Rb.velocity.x);
+		Assert.Equal(1.5f, Speed(p), 3);
 		Assert.True(An.GetBool("isWalkAnimAllowed") && p.facingRight);
 		EngineHost.Release(KeyCode.D);
 		p.isOnSwingPlatform = false;
 		p.autoRun = true;
-		EngineHost.Step();
-		Assert.Equal(1f, Rb.velocity.x);
+		Assert.Equal(1f, Speed(p), 3);
 	}
 
 	[Fact]
@@ -171,8 +173,8 @@ public class PlayerTests : EngineTest, IDisposable
 		Rigidbody2D zr = z.GetComponent<Rigidbody2D>(), qr = q.GetComponent<Rigidbody2D>();
 		EngineHost.Step(3);
 		EngineHost.SetAxis("Horizontal", -1);
-		EngineHost.Step(25);
-		Assert.Equal(-2f, zr.velocity.x);
+		EngineHost.Step(24);
+		Assert.Equal(-2f, Speed(z), 3);
 		Assert.False(z.facingRight);
 		Assert.Equal(-8f, qr.velocity.x);
 		EngineHost.SetAxis("Horizontal", 0);

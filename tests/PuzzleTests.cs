@@ -82,8 +82,13 @@ public class PuzzleTests : EngineTest
 		Assert.True(panel.activeSelf && zone.isPuzzleVisible && Frozen);
 		Walk(-10);
 		Assert.True(!panel.activeSelf && toby.enabled && TobyAudio.enabled);
-		Walk(3);
+		Walk(1);
+		EngineHost.Press(KeyCode.RightArrow);
+		EngineHost.RunUntil(() => panel.activeSelf, 2);
+		EngineHost.Release(KeyCode.RightArrow);
+		EngineHost.Run(3);
 		Assert.True(panel.activeSelf && Frozen);
+		Tap(KeyCode.LeftArrow);
 		Tap(KeyCode.E);
 		Tap(KeyCode.LeftArrow);
 		Assert.Equal(6, h.positionNum);

@@ -1,6 +1,8 @@
 // Stand-in for Unity's 2D physics, plain: colliders are unrotated boxes and circles scaled by their
-// transform; a non-kinematic Rigidbody2D moves by its velocity (no gravity, nothing collides); after
-// each physics step the trigger messages go to both objects of each overlap that begins, goes on or ends.
+// transform; a non-kinematic Rigidbody2D moves by its velocity (no gravity, nothing collides), and
+// after the move, while its collider touches a solid collider of another object beneath it, ground
+// friction takes 0.4 × |gravity.y| per second off its horizontal speed, down to 0; after each physics
+// step the trigger messages go to both objects of each overlap that begins, goes on or ends.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,6 +26,7 @@ namespace UnityEngine
 		}
 		internal virtual Vector2 HalfSize { get { return new Vector2(0, 0); } }
 		internal virtual float Radius { get { return -1f; } }
+		internal Vector2 Extents { get { return Radius >= 0 ? new Vector2(Radius, Radius) : HalfSize; } }
 		internal bool Live { get { return !destroyed && enabled && gameObject.activeInHierarchy; } }
 
 		// The distance from a point to this shape (0 inside).
@@ -34,6 +37,12 @@ namespace UnityEngine
 			Vector2 h = HalfSize;
 			float dx = Math.Max(Math.Abs(p.x - c.x) - h.x, 0f), dy = Math.Max(Math.Abs(p.y - c.y) - h.y, 0f);
 			return (float)Math.Sqrt(dx * dx + dy * dy);
+		}
+		// Standing on o: side by side within o's width, and resting on or sunk into its top.
+		internal bool StandsOn(Collider2D o)
+		{
+			Vector2 a = Center, b = o.Center, ha = Extents, hb = o.Extents;
+			return a.y > b.y && Math.Abs(a.x - b.x) < ha.x + hb.x && a.y - b.y <= ha.y + hb.y + 1e-3f;
 		}
 		internal bool Overlaps(Collider2D o)
 		{
@@ -138,14 +147,23 @@ namespace UnityEngine
 
 		internal static void Step(float dt)
 		{
+			List<Rigidbody2D> moved = new List<Rigidbody2D>();
 			foreach (GameObject go in Engine.objects.ToArray())
 			{
 				Rigidbody2D rb = go.GetComponent<Rigidbody2D>();
 				if (rb == null || rb.isKinematic || !go.activeInHierarchy) continue;
+				moved.Add(rb);
 				go.transform.position = new Vector3(go.transform.position.x + rb.velocity.x * dt, go.transform.position.y + rb.velocity.y * dt, go.transform.position.z);
 				if (rb.angularVelocity != 0) go.transform.Rotate(new Vector3(0, 0, rb.angularVelocity * dt));
 			}
 			List<Collider2D> all = Colliders();
+			List<Collider2D> solid = all.Where(c => !c.isTrigger).ToList();
+			foreach (Rigidbody2D rb in moved)
+			{
+				if (!solid.Any(c => c.gameObject == rb.gameObject && solid.Any(o => o.gameObject != rb.gameObject && c.StandsOn(o)))) continue;
+				float speed = Math.Max(Math.Abs(rb.velocity.x) - 0.4f * Math.Abs(gravity.y) * dt, 0f);
+				rb.velocity = new Vector2(Math.Sign(rb.velocity.x) * speed, rb.velocity.y);
+			}
 			List<KeyValuePair<Collider2D, Collider2D>> now = new List<KeyValuePair<Collider2D, Collider2D>>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
