@@ -97,9 +97,10 @@ public class LoginTests : EngineTest, IDisposable
 		string c = Code(Phone);
 		Assert.StartsWith("等待中", mgr.m_breakground.transform.Find("item2/label").GetComponent<Text>().text);
 		LogIn(c);
+		Scene.Tap(KeyCode.Escape);
+		Assert.False(mgr.m_breakground.activeSelf);
 		Assert.True(LoggedIn());
 		Assert.True(PlayerPrefs.HasKey("Pay") && PayUnlockMgr.Instance.FullGame);
-		Assert.False(mgr.m_breakground.activeSelf);
 		Assert.Equal("退出账号", ctrl.m_lable.text);
 		Assert.Equal(new[] { "Toby" + Phone }, srv.LoginChecks);
 		Assert.Empty(EngineHost.AndroidCalls);

@@ -156,7 +156,7 @@ namespace UnityEngine
 		{
 			Engine.invokes.Add(new Engine.Timer { owner = this, method = methodName, due = Time.time + time, repeat = repeatRate });
 		}
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == (object)this); }
+		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == (object)this && i.routine == null); }
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName); }
 		public bool IsInvoking(string methodName) { return Engine.invokes.Any(i => i.owner == (object)this && i.method == methodName); }
 		public Coroutine StartCoroutine(IEnumerator routine)
