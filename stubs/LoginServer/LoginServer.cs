@@ -9,7 +9,7 @@
 // The method tells them apart (GET = login check, POST = SMS); the path is ignored, though
 // LoginUrl and SmsUrl give /login and /sms. It listens on 127.0.0.1 only.
 // In-process: using var s = new Stubs.LoginServer(); s.Start(0); then point LoginMgr at s.LoginUrl / s.SmsUrl.
-// Alone: dotnet run --project stubs/LoginServer -- [port]   (default 8765; stops on Ctrl+C, SIGTERM or end of stdin)
+// Alone: dotnet run --project stubs/LoginServer -- [port]   (default 8765; stops on Ctrl+C or SIGTERM)
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
@@ -148,12 +148,10 @@ public static class Program
         Console.WriteLine("Loopback stand-in for LoginMgr's servers (not the real ones).");
         Console.WriteLine($"login check (LoginMgr.m_loginUrl): {server.LoginUrl}");
         Console.WriteLine($"SMS gateway (LoginMgr.m_smsUrl):   {server.SmsUrl}");
-        Console.WriteLine("Stop with Ctrl+C, SIGTERM or end of stdin.");
 
         var done = new ManualResetEventSlim();
         Console.CancelKeyPress += (_, e) => { e.Cancel = true; done.Set(); };
         using var term = PosixSignalRegistration.Create(PosixSignal.SIGTERM, c => { c.Cancel = true; done.Set(); });
-        new Thread(() => { while (Console.In.ReadLine() != null) { } done.Set(); }) { IsBackground = true }.Start();
         done.Wait();
     }
 }
