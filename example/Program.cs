@@ -31,6 +31,7 @@ static class Program
 		EngineHost.SetLevelName("Level01");
 		GameObject toby = null;
 		Transform door = null;
+		Text savedCount = null;
 		EngineHost.Build(() =>
 		{
 			GameObject gm = Make("_GM", 0, 0);
@@ -83,7 +84,8 @@ static class Program
 
 			GameObject saved = Make("SavedCreatures", 0, 0);
 			GUI_SavedCreatures gui = saved.AddComponent<GUI_SavedCreatures>();
-			gui.savedCreaturesText = Make("count", 0, 0, saved.transform).AddComponent<Text>();
+			gui.savedCreaturesText = savedCount = Make("count", 0, 0, saved.transform).AddComponent<Text>();
+			savedCount.text = "0";
 			gui.panel = Make("panel", 0, 0, saved.transform);
 			gui.panel.SetActive(false);
 
@@ -138,7 +140,7 @@ static class Program
 		step(1);
 
 		Console.WriteLine(string.Format(System.Globalization.CultureInfo.InvariantCulture, "toby ({0:0.00}, {1:0.00})  door ({2:0.00}, {3:0.00})  saved creatures {4}  deaths {5}  level {6}",
-			tobyAt.x, tobyAt.y, doorAt.x, doorAt.y, PlayerPrefs.GetInt("creature0"), PlayerPrefs.GetInt("deaths"), Application.loadedLevelName));
+			tobyAt.x, tobyAt.y, doorAt.x, doorAt.y, savedCount.text, PlayerPrefs.GetInt("deaths"), Application.loadedLevelName));
 		return 0;
 	}
 }
