@@ -73,16 +73,17 @@ public class PlayerTests : EngineTest, IDisposable
 	[Fact]
 	public void NothingMovesWhileInputIsLockedOrTobyIsDead()
 	{
-		Lv();
-		UIStateCtr.NowActive = UIActive.TipPanel;
-		Assert.Equal(UIActive.TipPanel, UIStateCtr.NowActive);
+		TipMgr tip = null;
+		Lv(() => (tip = Scene.Add<TipMgr>("tip")).m_breakground = Scene.Make("tipBG", 0, 0, tip.transform));
+		tip.ShowPanel();
+		EngineHost.Run(0.3f);
 		float bored = p.boredTimer;
 		Scene.Hold(KeyCode.LeftArrow, 10);
 		Assert.Equal(0f, Jump());
 		Assert.Equal(0f, p.transform.position.x);
 		Assert.Equal(bored, p.boredTimer);
-		UIStateCtr.NowActive = UIActive.none;
-		Assert.Equal(UIActive.none, UIStateCtr.NowActive);
+		tip.HidePanel(false);
+		EngineHost.Run(0.3f);
 		p.isDeath = true;
 		Scene.Hold(KeyCode.LeftArrow, 10);
 		Assert.Equal(0f, Jump());

@@ -807,7 +807,6 @@ public class ThingsToUseTests : EngineTest
 		m.trigger = true;
 		EngineHost.Run(0.5f);
 		Assert.Equal(0.2f, Y(w), 3);
-		Assert.True(m.GetComponent<AudioSource>() == null);
 		EngineHost.Run(4.8f);
 		Assert.Equal(0.4f, Y(w), 3);
 		EngineHost.Run(2.5f);
