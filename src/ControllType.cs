@@ -5,11 +5,7 @@ using UnityEngine;
 /// </summary>
 public class ControllType : MonoBehaviour {
 
-	// Also set at construction, because some scripts read it in their own Awake, which may run
-	// before this one.
+	// Set at construction, so that scripts reading it in their own Awake find it whatever the
+	// Awake order.
 	public bool TouchControllEnabled = _GAME_SETTINGS.touchControll;
-
-	void Awake () {
-		TouchControllEnabled = _GAME_SETTINGS.touchControll;
-	}
 }

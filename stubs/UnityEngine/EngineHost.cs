@@ -77,7 +77,6 @@ namespace UnityEngine
 		public static void Press(KeyCode key) { Input.held.Add(key); Input.nextDown.Add(key); }
 		public static void Release(KeyCode key) { Input.held.Remove(key); Input.nextUp.Add(key); }
 		public static void PressButton(string name) { Input.nextButtonsDown.Add(name); }
-		public static void ReleaseButton(string name) { Input.nextButtonsUp.Add(name); }
 		public static void SetAxis(string name, float value) { Input.axes[name] = value; }
 		public static void SetAcceleration(Vector3 value) { Input.acceleration = value; }
 		public static void ClickLabel(string label) { GUI.nextClicked.Add(label); }
