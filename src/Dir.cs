@@ -1,7 +1,7 @@
 public enum Dir {
-	none,
-	up,
-	down,
-	left,
-	right
+    none,
+    up,
+    down,
+    left,
+    right
 }

@@ -1,7 +1,7 @@
 public enum UIActive {
-	none,
-	loginPanel,
-	keyPanel,
-	TipPanel,
-	QRCodePanel
+    none,
+    loginPanel,
+    keyPanel,
+    TipPanel,
+    QRCodePanel
 }
