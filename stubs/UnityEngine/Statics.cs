@@ -73,7 +73,7 @@ namespace UnityEngine
 	{
 		internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
 		internal static HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>(), nextDown = new HashSet<KeyCode>(), nextUp = new HashSet<KeyCode>();
-		internal static HashSet<string> buttonsDown = new HashSet<string>(), buttonsUp = new HashSet<string>(), nextButtonsDown = new HashSet<string>(), nextButtonsUp = new HashSet<string>();
+		internal static HashSet<string> buttonsDown = new HashSet<string>(), nextButtonsDown = new HashSet<string>();
 		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		internal static bool mouseDown, nextMouseDown;
 		static readonly Gyroscope gyroscope = new Gyroscope();
@@ -82,7 +82,7 @@ namespace UnityEngine
 		{
 			held.Clear(); axes.Clear();
 			down = new HashSet<KeyCode>(); up = new HashSet<KeyCode>(); nextDown = new HashSet<KeyCode>(); nextUp = new HashSet<KeyCode>();
-			buttonsDown = new HashSet<string>(); buttonsUp = new HashSet<string>(); nextButtonsDown = new HashSet<string>(); nextButtonsUp = new HashSet<string>();
+			buttonsDown = new HashSet<string>(); nextButtonsDown = new HashSet<string>();
 			mouseDown = nextMouseDown = false;
 			GUI.clicked = new HashSet<string>(); GUI.nextClicked = new HashSet<string>();
 			mousePosition = acceleration = new Vector3(0, 0, 0);
@@ -91,7 +91,7 @@ namespace UnityEngine
 		internal static void BeginFrame()
 		{
 			down = nextDown; up = nextUp; nextDown = new HashSet<KeyCode>(); nextUp = new HashSet<KeyCode>();
-			buttonsDown = nextButtonsDown; buttonsUp = nextButtonsUp; nextButtonsDown = new HashSet<string>(); nextButtonsUp = new HashSet<string>();
+			buttonsDown = nextButtonsDown; nextButtonsDown = new HashSet<string>();
 			mouseDown = nextMouseDown; nextMouseDown = false;
 			GUI.clicked = GUI.nextClicked; GUI.nextClicked = new HashSet<string>();
 		}
@@ -108,7 +108,8 @@ namespace UnityEngine
 		public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
 		public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
 		public static bool GetButtonDown(string buttonName) { return buttonsDown.Contains(buttonName); }
-		public static bool GetButtonUp(string buttonName) { return buttonsUp.Contains(buttonName); }
+		// The host only presses virtual buttons (EngineHost.PressButton), so none is ever released.
+		public static bool GetButtonUp(string buttonName) { return false; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
 	}
 
