@@ -56,7 +56,8 @@ public class AnimTrigger : MonoBehaviour {
 
     void SetAnim()
     {
-        audio.Play();
+        if (audio != null && playSound)
+            audio.Play();
         if (audio != null && playSound&&sound!=null)
         {
             audio.PlayOneShot(sound);

@@ -732,6 +732,7 @@ public class LevelEventTests : EngineTest
 			hd.timer = 2; hd.hintRing = ring = Off("ring");
 			AnimTrigger a = Z<AnimTrigger>("animZone", 2);
 			aa = Au(a);
+			a.playSound = true;
 			a.anim = door = An("door");
 			a.delay = 0.5f; a._float = "f"; a.floatValue = 2; a._int = ""; a._bool = "open"; a.boolValue = true; a._trigger = "creak";
 			a.camShake = true; a.camShakeStrength = 0.1f; a.shakeDelay = 1;
@@ -766,10 +767,11 @@ public class LevelEventTests : EngineTest
 		NoErrors();
 	}
 
-	AnimTrigger Trig(string n, float x)
+	AnimTrigger Trig(string n, float x, bool audio = true)
 	{
 		AnimTrigger a = Z<AnimTrigger>(n, x);
-		Au(a);
+		if (audio) Au(a);
+		a.playSound = true;
 		a.anim = An(n + "Anim");
 		a._float = a._int = a._bool = "";
 		a._trigger = "go";
@@ -779,7 +781,7 @@ public class LevelEventTests : EngineTest
 	[Fact]
 	public void AnimTriggersFireAgainUnlessOneUseAndTheSmallMovers()
 	{
-		AnimTrigger once = null, again = null;
+		AnimTrigger once = null, again = null, mute = null, bare = null;
 		L06_woodCreaking wc = null;
 		hintRingHide rh = null;
 		L01_wheel w = null, back = null;
@@ -790,6 +792,8 @@ public class LevelEventTests : EngineTest
 			Lv();
 			once = Trig("once", 2);
 			(again = Trig("again", 4)).oneUseOnly = false;
+			(mute = Trig("mute", 10)).playSound = false;
+			bare = Trig("bare", 12, false);
 			Au(wc = Z<L06_woodCreaking>("plank", 6));
 			wc.sounds = Clips(1);
 			rh = Z<hintRingHide>("ring", 8);
@@ -810,6 +814,10 @@ public class LevelEventTests : EngineTest
 		Assert.Single(Au(once).played);
 		Assert.Equal(3, Au(again).played.Count);
 		Assert.True(once.anim.GetBool("go") && again.anim.GetBool("go"));
+		At(t, 10);
+		At(t, 12);
+		Assert.Empty(Au(mute).played);
+		Assert.True(mute.anim.GetBool("go") && bare.anim.GetBool("go"));
 
 		wc.SendMessage("PlaySoundOff");
 		At(t, 6);
