@@ -34,7 +34,7 @@ public class CameraToFollowObjectController : MonoBehaviour
 		}
 		// Axis movement is scaled by deltaTime, so speedX 0.1 moves 0.1 units per second at full
 		// tilt of the stick.
-		Vector3 targetPos = new Vector3 (speedX * Time.deltaTime * axisX, speedY * Time.deltaTime * axisY, transform.position.z);
+		Vector3 targetPos = new Vector3 (speedX * Time.deltaTime * axisX, speedY * Time.deltaTime * axisY, 0);
 		transform.Translate (targetPos);
 	
 		float gyroX = Input.acceleration.x;

@@ -280,6 +280,7 @@ public class PlayerTests : EngineTest, IDisposable
 			m.camSize = c.GetComponent<cameraSizer>();
 			s = Scene.Add<CameraToFollowObjectController>("stick");
 			s.speedX = 1; s.speedY = 1;
+			s.transform.position = new Vector3(0, 0, -10);
 			l = Scene.Add<LevelMenu_CamTarget>("menuTarget", 2, 2);
 		});
 		_GAME_SETTINGS.touchControll = false;
@@ -296,6 +297,7 @@ public class PlayerTests : EngineTest, IDisposable
 		Assert.Equal(new Vector3(1, 1, 0), n.transform.position);
 		Assert.Equal(1f, s.transform.position.x, 1);
 		Assert.Equal(0f, s.transform.position.y);
+		Assert.Equal(-10f, s.transform.position.z);
 		Assert.Equal(new Vector3(2, 2, 0), l.transform.position);
 		Assert.False(Input.gyro.enabled);
 		ring.position = new Vector3(-1, 3, 0);
