@@ -36,8 +36,7 @@ public class Level03_puzzle : MonoBehaviour
     void Update()
     {
 
-        // Navigation only runs while the puzzle is shown, but the A and B checks below run
-        // regardless.
+        // Navigation, A and B only run while the puzzle is shown.
         if (puzzle.gameObject.activeSelf == true)
         {
             float input = Input.GetAxis("JoyStickL_GMF");
@@ -87,11 +86,10 @@ public class Level03_puzzle : MonoBehaviour
 
 
 
-        if (Input.GetKeyUp(KeyCode.JoystickButton0))
+        if (puzzle.gameObject.activeSelf && Input.GetKeyUp(KeyCode.JoystickButton0))
         {
-            // m counts presses, not distinct lit slots; pressing A again on a lit slot still
-            // increments it.
-            if (m < 3)
+            // m counts lit slots; A on a slot that is already lit changes nothing.
+            if (m < 3 && !buttons[index].activeSelf)
             {
                 buttons[index].SetActive(true);
                 m++;
@@ -102,7 +100,7 @@ public class Level03_puzzle : MonoBehaviour
 
             }
 
-            // Solved when exactly three presses have lit slots 0, 2 and 5; it then plays the sound
+            // Solved when the three lit slots are 0, 2 and 5; it then plays the sound
             // and loads the next level.
             if (m == 3 && buttons[0].activeSelf && buttons[2].activeSelf && buttons[5].activeSelf)
             {
@@ -111,12 +109,12 @@ public class Level03_puzzle : MonoBehaviour
             }
         }
 
-		if (Input.GetKeyUp (KeyCode.JoystickButton1)) {
-			// B first takes back presses; with none left it closes the puzzle and hands control
-			// back to the player.
+		if (puzzle.gameObject.activeSelf && Input.GetKeyUp (KeyCode.JoystickButton1)) {
+			// B unlights the slot under the frame; with no slot lit it closes the puzzle and hands
+			// control back to the player.
 			if (m >= 1) {
+				if (buttons [index].activeSelf) m--;
 				buttons [index].SetActive (false);
-				m--;
 			} else {
 				puzzle.gameObject.SetActive (false);
 				toby.enabled = true;

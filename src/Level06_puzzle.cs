@@ -32,7 +32,7 @@ public class Level06_puzzle : MonoBehaviour
     int index2;
     int index3;
     int index4;
-    int index5;
+    int index5 = 17;
     int index6;
 
     private bool isTrigger;
@@ -128,8 +128,8 @@ public class Level06_puzzle : MonoBehaviour
                     }
                     else if (covers[0].activeSelf == false && covers[1].activeSelf == false && covers[2].activeSelf == false && covers[3].activeSelf == false && covers[4].activeSelf == false && covers[5].activeSelf == true)
                     {
-                        // Five covers lifted: this range runs through index5, which starts at 0,
-                        // and then cycles frames 18 to 21.
+                        // Five covers lifted: this range runs through index5, which starts at 17,
+                        // and cycles frames 18 to 21.
                         buttonFrames[index5].SetActive(false);
                         index5 += 1;
                         if (index5 == 22)

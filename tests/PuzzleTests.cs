@@ -146,17 +146,22 @@ public class PuzzleTests : EngineTest
 		Scene.Tap(KeyCode.JoystickButton1);
 		Assert.False(p.puzzle.gameObject.activeSelf);
 		Assert.True(toby.enabled);
-		p.puzzle.gameObject.SetActive(true);
 		toby.enabled = false;
+		Scene.Tap(KeyCode.JoystickButton1);
+		Scene.Tap(KeyCode.JoystickButton0);
+		Assert.False(toby.enabled || lit[0].activeSelf);
+		p.puzzle.gameObject.SetActive(true);
 		Stick(-1);
 		Assert.Equal(new[] { false, false, false, false, false, true }, On(fr));
 		Stick(1);
+		Scene.Tap(KeyCode.JoystickButton0);
 		for (int i = 0; i < 4; i++) { Scene.Tap(KeyCode.JoystickButton0); Stick(1); }
 		Assert.Equal(new[] { true, true, true, false, false, false }, On(lit));
 		Assert.Equal("", Application.loadedLevelName);
 		Stick(-1); Stick(-1); Stick(-1);
 		Scene.Tap(KeyCode.JoystickButton1);
 		Stick(-1); Stick(-1);
+		Scene.Tap(KeyCode.JoystickButton1);
 		Scene.Tap(KeyCode.JoystickButton0);
 		Assert.Equal("Level04", Application.loadedLevelName);
 		NoErrors();
@@ -366,6 +371,9 @@ public class PuzzleTests : EngineTest
 			Stick(1);
 			Assert.Equal(fr.Select((f, i) => i == lit), On(fr));
 		}
+		foreach (GameObject c in cv.Take(5)) c.SetActive(false);
+		Stick(1);
+		Assert.Equal(fr.Select((f, i) => i == 1 || i == 18), On(fr));
 		NoErrors();
 	}
 
