@@ -28,6 +28,15 @@ public class Player2DController : MonoBehaviour
   }
 
 
+  // The press is read every frame, where it lasts, not only on physics steps.
+  void Update()
+  {
+   if (Input.GetButtonDown ("Jump") && !isJumping) 
+   {
+    Jump();
+   }
+  }
+
   void FixedUpdate()
   {
    float moveDirection = Input.GetAxis("Horizontal");
@@ -50,13 +59,6 @@ public class Player2DController : MonoBehaviour
    else if (moveDirection < 0 && isFacingRight)
    { 
     Flip();
-   }
-   
-   // GetButtonDown inside FixedUpdate is read only on physics steps, so a press between steps can
-   // be missed.
-   if (Input.GetButtonDown ("Jump") && !isJumping) 
-   {
-    Jump();
    }
    
    if (animator) 

@@ -133,6 +133,13 @@ public class PlayerControllerTouchLayer : MonoBehaviour
         move = 0;
 		isPlayerPushingWalkButton = false;
     }
+
+	// A key released while the controller is off (a puzzle panel, a startle) is never seen, so
+	// switching it off stops the move.
+	void OnDisable()
+	{
+		MoveStop ();
+	}
 		
     public void ButtonUse()
     {
@@ -228,16 +235,6 @@ public class PlayerControllerTouchLayer : MonoBehaviour
 			}
 		}
 
-        // Runs for touch and non-touch control alike; the shared flag suppresses the gesture while
-        // the player is near an interactive button.
-        if (player.GetButtonDown("Use") && !_GAME_SETTINGS.isPlayerAroundAnyButton)
-        {
-            EmptyUse();
-        }
-        if (CrossPlatformInputManager.GetButtonDown("USE") && !_GAME_SETTINGS.isPlayerAroundAnyButton)
-        {
-            EmptyUse();
-        }
 		// In touch mode, move comes from the MoveLeft, MoveRight and MoveStop calls rather than
 		// from an axis read here.
 		if (TouchControl && !isDeath) {
@@ -345,10 +342,10 @@ public class PlayerControllerTouchLayer : MonoBehaviour
 
 			isTrigger = true;
 		} else {
+			// Only the axis returning to zero stops, so a touch move lasts until its own MoveStop.
+			if (isTrigger)
+				MoveStop ();
 			isTrigger = false;
-			// A zero axis calls MoveStop every frame, so a touch move persists only until the next
-			// Update.
-			MoveStop ();
 		}
 
 		if(Input.GetKey(KeyCode.LeftArrow)) //Makes you Move Left
@@ -358,7 +355,7 @@ public class PlayerControllerTouchLayer : MonoBehaviour
 		else if(Input.GetKey(KeyCode.RightArrow))
 		{
 			MoveRight();
-		}else if(Input.GetKeyUp(KeyCode.RightArrow)){
+		}else if(Input.GetKeyUp(KeyCode.RightArrow) || Input.GetKeyUp(KeyCode.LeftArrow)){
 			MoveStop();      
 		}
 
@@ -366,6 +363,17 @@ public class PlayerControllerTouchLayer : MonoBehaviour
 
 		}
 		#endregion
+
+        // Read every frame, where a press lasts, for touch and non-touch control alike; the shared
+        // flag suppresses the gesture while the player is near an interactive button.
+        if (player.GetButtonDown("Use") && !_GAME_SETTINGS.isPlayerAroundAnyButton)
+        {
+            EmptyUse();
+        }
+        if (CrossPlatformInputManager.GetButtonDown("USE") && !_GAME_SETTINGS.isPlayerAroundAnyButton)
+        {
+            EmptyUse();
+        }
 
     }
 

@@ -184,14 +184,6 @@ public class _zalohaPlayerControllerTouchLayer : MonoBehaviour
 			}
 		}
 
-        if (Input.GetButtonDown("USE") && !_GAME_SETTINGS.isPlayerAroundAnyButton)
-        {
-            EmptyUse();
-        }
-        if (CrossPlatformInputManager.GetButtonDown("USE") && !_GAME_SETTINGS.isPlayerAroundAnyButton)
-        {
-            EmptyUse();
-        }
 		if (TouchControl && !isDeath) {
 			if (isOnSwingPlatform) {
 				GetComponent<Rigidbody2D> ().velocity = new Vector2 (move * maxSpeed + swingPlatformXvelocity, GetComponent<Rigidbody2D> ().velocity.y);
@@ -264,6 +256,15 @@ public class _zalohaPlayerControllerTouchLayer : MonoBehaviour
 			}
 		}
 		#endregion
+
+        if (Input.GetButtonDown("USE") && !_GAME_SETTINGS.isPlayerAroundAnyButton)
+        {
+            EmptyUse();
+        }
+        if (CrossPlatformInputManager.GetButtonDown("USE") && !_GAME_SETTINGS.isPlayerAroundAnyButton)
+        {
+            EmptyUse();
+        }
 
     }
 

@@ -24,6 +24,11 @@ public class PlayerTests : EngineTest, IDisposable
 	public void ArrowsWalkAndTurnTobyAndUpJumpsWithALandingDip()
 	{
 		Lv();
+		p.MoveRight();
+		EngineHost.Step(5);
+		Assert.Equal(1f, Speed(p), 3);
+		p.MoveStop();
+		At(0, 0);
 		Scene.Hold(KeyCode.LeftArrow, 25);
 		Assert.True(p.transform.position.x < -0.4f);
 		Assert.Equal(-1f, p.transform.localScale.x);
@@ -194,6 +199,11 @@ public class PlayerTests : EngineTest, IDisposable
 		EngineHost.Step();
 		Assert.Equal(40f, qr.velocity.y, 3);
 		Assert.True(q.GetComponent<Animator>().GetBool("groundContact"));
+		q.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(GameObject.Find("ground")));
+		EngineHost.FrameTime = 0.01f;
+		EngineHost.PressButton("Jump");
+		EngineHost.Step();
+		Assert.Equal(60f, qr.velocity.y, 3);
 	}
 
 	[Fact]

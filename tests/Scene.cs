@@ -30,6 +30,7 @@ public abstract class EngineTest
 		((System.Collections.IDictionary)typeof(UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager)
 			.GetField("pressedAt", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
 		EngineHost.Echo = false;
+		EngineHost.FrameTime = 0.02f;
 		EngineHost.Reset();
 	}
 
