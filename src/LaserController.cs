@@ -19,16 +19,15 @@ public class LaserController : MonoBehaviour {
 				if (hit.collider)
 		        {
 		            lineRenderer.SetPosition(0, transform.position);
-		            // The beam ends at the hit object's pivot, not at the point where it was hit.
-		            lineRenderer.SetPosition(1, hit.collider.transform.position);
+		            // The beam ends at the point where it was hit.
+		            lineRenderer.SetPosition(1, hit.point);
 
 		        }
 				else 
 				{
 					lineRenderer.SetPosition(0, transform.position);
-		            // With no hit, the end point is the fixed world point (1, 0), not a point
-		            // relative to the emitter.
-		            lineRenderer.SetPosition(1, new Vector2(1f, 0f));
+		            // With no hit, the beam is one unit long, as the debug ray.
+		            lineRenderer.SetPosition(1, new Vector2(transform.position.x + 1f, transform.position.y));
 				}
 	}
 }

@@ -18,15 +18,12 @@ public class toby_grenadeLauncher : MonoBehaviour {
  	
  	// Update is called once per frame
  	void Update () {
-		// These two checks are independent. If both report a press in one frame, two grenades are
-		// thrown.
+		// One press that both inputs report in the same frame throws one grenade.
 		if (Input.GetButtonDown("USE"))
 		{
 			ThrowGrenade();
 		}
-
-
-		if (CrossPlatformInputManager.GetButtonDown("USE"))
+		else if (CrossPlatformInputManager.GetButtonDown("USE"))
 		{
 			ThrowGrenade();
 		}

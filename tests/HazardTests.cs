@@ -316,10 +316,10 @@ public class HazardTests : EngineTest, IDisposable
 		EngineHost.Run(2.3f);
 		Assert.Equal(30f, t.laserTurret.eulerAngles.z, 1);
 		Assert.Equal(new Vector3(0, 10, 0), lr.positions[0]);
-		Assert.Equal(new Vector3(5, 10, 0), lr.positions[1]);
+		Assert.Equal(new Vector3(4.5f, 10, 0), lr.positions[1]);
 		UnityEngine.Object.Destroy(box);
 		EngineHost.Step(2);
-		Assert.Equal(new Vector3(1, 0, 0), lr.positions[1]);
+		Assert.Equal(new Vector3(1, 10, 0), lr.positions[1]);
 	}
 
 	[Fact]
@@ -614,6 +614,7 @@ public class HazardTests : EngineTest, IDisposable
 		{
 			if (i > 0) p.Flip();
 			EngineHost.PressButton("USE");
+			if (i == 0) UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.SetButtonDown("USE");
 			EngineHost.Step();
 			Rigidbody2D g = GameObject.Find("grenade(Clone)").GetComponent<Rigidbody2D>();
 			Assert.Equal(new Vector2(i == 1 ? -4 : 4, 6), g.velocity);
