@@ -5,7 +5,7 @@ public class LoginPanelCtrl : MonoBehaviour {
     BaseItem m_lastPitchOnItem; // 上一个选定的
 
     void OnEnable() {
-        if (items == null) {
+        if (items == null || items.Length == 0) {
             items = transform.GetComponentsInChildren<BaseItem>(true);
         }
         SelectedItem(items[0]);

@@ -26,7 +26,8 @@ public class LoginTests : EngineTest, IDisposable
 			m.m_smsUrl = srv.SmsUrl;
 			GameObject bg = m.m_breakground = Scene.Make("bg", 0, 0, go.transform);
 			bg.SetActive(false);
-			bg.AddComponent<LoginPanelCtrl>();
+			// An array the inspector leaves unassigned is empty, not null.
+			bg.AddComponent<LoginPanelCtrl>().items = new BaseItem[0];
 			m.m_tip = Scene.Add<Text>("tip", 0, 0, bg.transform);
 			LoginItem[] it = new LoginItem[4];
 			for (int i = 0; i < 4; i++)
