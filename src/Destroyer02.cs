@@ -35,6 +35,7 @@ public class Destroyer02 : MonoBehaviour
       cameraShaker = Camera.main.GetComponent<CameraEarthquake>();
 
     // gamecenter -------------
+    if (GameObject.Find("GamecenterController") != null)
     gamecenterController = GameObject.Find("GamecenterController").GetComponent<GamecenterController>();
       
 

@@ -48,6 +48,7 @@ public class L20_dogDestroyer : MonoBehaviour {
 
 		// Find returning null makes the GetComponent call itself throw, so the null check below is
 		// reached only when the object exists without the component.
+		if (GameObject.Find("GamecenterController") != null)
 		gamecenterController = GameObject.Find("GamecenterController").GetComponent<GamecenterController>();
 		if (gamecenterController == null) {
 			Debug.LogError ("No GamecenterController found!");		

@@ -69,6 +69,7 @@ public class Laser : MonoBehaviour {
 		
 		// Find returns null when no object has this name, and GetComponent then throws before the
 		// null check below can run.
+		if (GameObject.Find("GamecenterController") != null)
 		gamecenterController = GameObject.Find("GamecenterController").GetComponent<GamecenterController>();
 		if (gamecenterController == null) {
 			Debug.LogError("No GamecenterController found!");

@@ -14,6 +14,7 @@ public class TriggerAchievement : MonoBehaviour {
     {
         // Needs a scene object named "GamecenterController" that has a GamecenterController
         // component.
+        if (GameObject.Find("GamecenterController") != null)
         gamecenterController = GameObject.Find("GamecenterController").GetComponent<GamecenterController>();
         if (gamecenterController == null)
             Debug.LogError("No GamecenterController found!");

@@ -47,6 +47,7 @@ public class destroyer : MonoBehaviour {
 	}
 	
 	void Awake(){
+		if (GameObject.Find("GamecenterController") != null)
 		gamecenterController = GameObject.Find("GamecenterController").GetComponent<GamecenterController>();
 		if (gamecenterController == null) {
 			Debug.LogError("No GamecenterController found!");

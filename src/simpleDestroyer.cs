@@ -9,6 +9,7 @@ public class simpleDestroyer : MonoBehaviour {
 
 	void Awake () 
 	{
+		if (GameObject.Find("GamecenterController") != null)
 		gamecenterController = GameObject.Find("GamecenterController").GetComponent<GamecenterController>();
 		if (gamecenterController == null)
 		{
