@@ -122,19 +122,16 @@ public class L04_paka : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D other){
 		if (other.name == "toby") {
 			isPlayerAround = true;
+			// Set and cleared by the hero alone; the flag is shared across all such levers.
+			_GAME_SETTINGS.isPlayerAroundAnyButton = true;
 		}
-
-		// Set for any collider entering, not just the hero, and cleared by any leaving, so it is
-		// shared across all such levers.
-		_GAME_SETTINGS.isPlayerAroundAnyButton = true;
 	}
 		
 	void OnTriggerExit2D(Collider2D other){
 		if (other.name == "toby") {
 			isPlayerAround = false;
+			_GAME_SETTINGS.isPlayerAroundAnyButton = false;
 		}
-
-		_GAME_SETTINGS.isPlayerAroundAnyButton = false;
 	}
 
 	public void SetPakaActive(){

@@ -52,17 +52,16 @@ public class L06_switch : MonoBehaviour
 	{
 		if (other.name == "toby") {
 			isPlayerAround = true;
+			_GAME_SETTINGS.isPlayerAroundAnyButton = true;
 		}
-		// Set for any collider, not only toby.
-		_GAME_SETTINGS.isPlayerAroundAnyButton = true;
 	}
 
 	void OnTriggerExit2D (Collider2D other)
 	{
 		if (other.name == "toby") {
 			isPlayerAround = false;
+			_GAME_SETTINGS.isPlayerAroundAnyButton = false;
 		}
-		_GAME_SETTINGS.isPlayerAroundAnyButton = false;
 	}
 		
 	void OffSwitch ()

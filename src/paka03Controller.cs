@@ -131,10 +131,9 @@ public class paka03Controller : MonoBehaviour {
 		if (other.name == "toby")
 		{
 			isPlayerAround = true;
+			// Like isPlayerAround, this global flag follows the player alone.
+			_GAME_SETTINGS.isPlayerAroundAnyButton = true;
 		}
-		// Unlike isPlayerAround, this global flag is set when any collider enters and cleared when
-		// any collider leaves.
-		_GAME_SETTINGS.isPlayerAroundAnyButton = true;
 	}
 	
 	
@@ -143,9 +142,8 @@ public class paka03Controller : MonoBehaviour {
 		if (other.name == "toby")
 		{
 			isPlayerAround = false;
+			_GAME_SETTINGS.isPlayerAroundAnyButton = false;
 		}
-		
-		_GAME_SETTINGS.isPlayerAroundAnyButton = false;
 	}
 	
 	public void SetPakaActive()
