@@ -82,7 +82,7 @@ public class BrokenPlatfJumpForceChecker : MonoBehaviour
       platformHealth -= 1;
       
       // Collapse happens once health reaches 0, e.g. the third hit with the default of 3.
-      if (platformHealth < 1)
+      if (platformHealth == 0)
       {
        
        if (_MainAudioPlayer != null)

@@ -12,10 +12,11 @@ public class L10_StopAvalTrigger : MonoBehaviour {
     {
         if (other.name == "toby")
         {
-            if (aval.runAvalanche)
+            if (aval.runAvalanche && !aval.IsInvoking("InvokedStop"))
             {
                 // Messages go out only when both arrays are non-empty and of equal length, with
-                // objects[i] receiving messages[i]. The stop itself lands 1.5 s later.
+                // objects[i] receiving messages[i]. The stop itself lands 1.5 s later, and entering
+                // again before it changes nothing.
                 if (objects.Length > 0 && messages.Length == objects.Length)
                 {
                     for (int i = 0; i < objects.Length; i++)

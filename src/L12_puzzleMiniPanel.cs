@@ -60,8 +60,9 @@ public class L12_puzzleMiniPanel : MonoBehaviour {
         if (other.name == "toby")
         {
             isPlayerAround = false;
-            // Leaving the trigger always sends HidePuzzlePanel to objectToControl.
-            objectToControl.SendMessage("HidePuzzlePanel");
+            // Leaving the trigger sends HidePuzzlePanel to objectToControl, when one is set.
+            if (objectToControl != null)
+                objectToControl.SendMessage("HidePuzzlePanel");
         }
     }
 }

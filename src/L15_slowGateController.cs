@@ -40,8 +40,10 @@ public class L15_slowGateController : MonoBehaviour {
 	private void MoveGate ()
 	{
 		// An exact match is reliable here, since MoveTowards lands exactly on its target.
-		if (transform.localPosition == gatePosB.localPosition)
+		if (transform.localPosition == gatePosB.localPosition) {
 			targetPosition = gatePosA.localPosition;
+			gateSpeed = gateSpeedDown;
+		}
 		
 		// Movement is linear at gateSpeed units per second, 0.3 by default, for example.
 		transform.localPosition = Vector2.MoveTowards (transform.localPosition, targetPosition, Time.deltaTime*gateSpeed);

@@ -465,11 +465,11 @@ public class ThingsToUseTests : EngineTest
 		EngineHost.Step(40);
 		Assert.Equal(-1, Y(g), 3);
 		EngineHost.Step(25);
-		Assert.Equal(-2, Y(g), 3);
+		Assert.Equal(-1.5f, Y(g), 3);
 		g.SendMessage("GateClose"); EngineHost.Step(25);
-		Assert.Equal(-2.5f, Y(g), 3);
+		Assert.Equal(-2, Y(g), 3);
 		Assert.Equal(0.9f, a.pitch);
-		EngineHost.Run(1);
+		EngineHost.Run(1.5f);
 		Assert.Equal(0, a.volume);
 		Assert.Equal(-3, Y(g), 3);
 
