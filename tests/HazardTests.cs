@@ -614,6 +614,7 @@ public class HazardTests : EngineTest, IDisposable
 		{
 			if (i > 0) p.Flip();
 			EngineHost.PressButton("USE");
+			// The first press reaches both input paths in the same frame.
 			if (i == 0) UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.SetButtonDown("USE");
 			EngineHost.Step();
 			Rigidbody2D g = GameObject.Find("grenade(Clone)").GetComponent<Rigidbody2D>();

@@ -200,6 +200,7 @@ public class PlayerTests : EngineTest, IDisposable
 		Assert.Equal(40f, qr.velocity.y, 3);
 		Assert.True(q.GetComponent<Animator>().GetBool("groundContact"));
 		q.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(GameObject.Find("ground")));
+		// The first frame of 0.01 s has no physics step.
 		EngineHost.FrameTime = 0.01f;
 		EngineHost.PressButton("Jump");
 		EngineHost.Step();
