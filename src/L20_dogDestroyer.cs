@@ -46,8 +46,8 @@ public class L20_dogDestroyer : MonoBehaviour {
 		playerController = toby.GetComponent<PlayerControllerTouchLayer>();
 		cameraShaker = Camera.main.GetComponent<CameraEarthquake>();
 
-		// Find returning null makes the GetComponent call itself throw, so the null check below is
-		// reached only when the object exists without the component.
+		// With no such object the lookup is skipped, and the null check below logs it, as it does
+		// for an object without the component.
 		if (GameObject.Find("GamecenterController") != null)
 		gamecenterController = GameObject.Find("GamecenterController").GetComponent<GamecenterController>();
 		if (gamecenterController == null) {

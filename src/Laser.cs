@@ -67,8 +67,8 @@ public class Laser : MonoBehaviour {
 		
 		cameraShaker = Camera.main.GetComponent<CameraEarthquake>();
 		
-		// Find returns null when no object has this name, and GetComponent then throws before the
-		// null check below can run.
+		// Find returns null when no object has this name, so the lookup is guarded and the null
+		// check below logs it.
 		if (GameObject.Find("GamecenterController") != null)
 		gamecenterController = GameObject.Find("GamecenterController").GetComponent<GamecenterController>();
 		if (gamecenterController == null) {

@@ -14,8 +14,8 @@ public class Test_mathfSin : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Only y is overwritten, and x and z keep their Start values. y swings between -range and +range
-        // around zero, not around the starting y.
+        // Only y is overwritten, and x and z keep their Start values. y swings between -range and
+        // +range around zero, not around the starting y.
         tempPosition.y = Mathf.Sin(Time.time * verticalSpeed) * range;
         transform.localPosition = tempPosition;
 	}

@@ -13,7 +13,7 @@ public class TriggerAchievement : MonoBehaviour {
     void Awake()
     {
         // Needs a scene object named "GamecenterController" that has a GamecenterController
-        // component.
+        // component, or logs an error.
         if (GameObject.Find("GamecenterController") != null)
         gamecenterController = GameObject.Find("GamecenterController").GetComponent<GamecenterController>();
         if (gamecenterController == null)
