@@ -57,10 +57,10 @@ public class AnimTrigger : MonoBehaviour {
     void SetAnim()
     {
         if (audio != null && playSound)
-            audio.Play();
-        if (audio != null && playSound&&sound!=null)
         {
-            audio.PlayOneShot(sound);
+            audio.Play();
+            if (sound != null)
+                audio.PlayOneShot(sound);
         }
         // An empty name skips that parameter, and several can be set in one call.
         if (_float.Length > 0)
