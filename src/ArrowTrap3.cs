@@ -114,6 +114,8 @@ bool isTurning;
         if (GUI.Button(new Rect(100, 10, 100, 20), "ShotArrow"))
         {
             print("AhotArrow3");
+            // The press restarts the chain instead of starting a second one beside it.
+            CancelInvoke("ShotArrow");
             ShotArrow();
         }   
 

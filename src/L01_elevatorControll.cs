@@ -35,7 +35,8 @@ public class L01_elevatorControll : MonoBehaviour {
 
 		} else {
 			
-			// Switching while up sends it back at once, but the pending Invoke still fires later.
+			// Switching while up sends it back at once and drops the pending timed return.
+			CancelInvoke("SwitchToPosB");
 			isElevatorUp = !isElevatorUp;
 			actualPositionObject = posA;
 		}

@@ -95,6 +95,7 @@ public class PlayerControllerTouchLayer : MonoBehaviour
 
 	public void PlayJumpAudio()
 	{
+		GetComponent<AudioSource>().pitch = 1f;
 		GetComponent<AudioSource>().PlayOneShot (jumpAudio);
 	}
 
@@ -280,8 +281,7 @@ public class PlayerControllerTouchLayer : MonoBehaviour
         if (EmptyUseClips.Length > 0)
         {
             int clipIndex = UnityEngine.Random.Range(0, EmptyUseClips.Length);
-            // Pitch ends up between 0.9 and 1.05, and it remains set on the AudioSource for later
-            // sounds too.
+            // Pitch ends up between 0.9 and 1.05; the jump sound sets it back to 1.
             float randomPitch = UnityEngine.Random.Range(-0.1f, 0.05f);
 
             GetComponent<AudioSource>().pitch = 1f + randomPitch;
@@ -296,6 +296,7 @@ public class PlayerControllerTouchLayer : MonoBehaviour
 		if (isJumpNextDelay && isAbleToJump && !isDeath) {
 			isJumpNextDelay = false;
 			Invoke ("IsJumpNextDelayTrue", jumpNextDelay);
+			GetComponent<AudioSource> ().pitch = 1f;
 			GetComponent<AudioSource> ().PlayOneShot (jumpAudio);
 			// Clears Ground right away so the animator leaves ground states before the next
 			// physics check.

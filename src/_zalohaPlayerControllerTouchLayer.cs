@@ -87,6 +87,7 @@ public class _zalohaPlayerControllerTouchLayer : MonoBehaviour
 
 	public void PlayJumpAudio()
 	{
+		GetComponent<AudioSource>().pitch = 1f;
 		GetComponent<AudioSource>().PlayOneShot (jumpAudio);
 	}
 
@@ -227,7 +228,7 @@ public class _zalohaPlayerControllerTouchLayer : MonoBehaviour
             int clipIndex = UnityEngine.Random.Range(0, EmptyUseClips.Length);
             float randomPitch = UnityEngine.Random.Range(-0.1f, 0.05f);
 
-            // The pitch shift stays on the AudioSource and carries over to later one-shots.
+            // The jump sound sets the pitch back to 1.
             GetComponent<AudioSource>().pitch = 1f + randomPitch;
             GetComponent<AudioSource>().PlayOneShot(EmptyUseClips[clipIndex], 0.8f);
         }
@@ -245,6 +246,7 @@ public class _zalohaPlayerControllerTouchLayer : MonoBehaviour
 			if (isJumpNextDelay && isAbleToJump && Input.GetButtonDown ("JUMP") && !isDeath) {
 				isJumpNextDelay = false;
 				Invoke ("IsJumpNextDelayTrue", jumpNextDelay);
+				GetComponent<AudioSource> ().pitch = 1f;
 				GetComponent<AudioSource> ().PlayOneShot (jumpAudio);
 				anim.SetBool ("Ground", false);
 				GetComponent<Rigidbody2D> ().AddForce (new Vector2 (0, jumpForce));
