@@ -172,7 +172,6 @@ public class LoginMgr : MonoBehaviour {
             }
             else if (www.text == "0")
             {
-                m_tip.text = "该账号未解锁服务!";
                 if (m_loginSucceed != null) {
                     m_loginSucceed();
                 }
@@ -183,6 +182,8 @@ public class LoginMgr : MonoBehaviour {
                 PlayerPrefs.SetInt("login", 1);
                 PlayerPrefs.SetString("UserID", m_inputUser.text);
                 HidePanel();
+                // Set after HidePanel, whose reset clears the tip.
+                m_tip.text = "该账号未解锁服务!";
 
                 AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
                 AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
@@ -268,7 +269,7 @@ public class LoginMgr : MonoBehaviour {
         m_code = code;
         print("验证码已生成");
 
-        Verification_new_cc(m_inputUser.text, m_code);
+        Verification_new_cc(m_inputUser.text, m_code, null, (string phone) => { m_tip.text = "网络故障,验证码发送失败!"; });
 
         return true;
     }
@@ -290,7 +291,9 @@ public class LoginMgr : MonoBehaviour {
         list.Add("msgText", "【dalviza】托比-神秘矿山-账号登录验证码：" + code);
         list.Add("sendDateTime", string.Empty);
 
-        Net.Instance.HttpRequest(m_smsUrl, list, null, null);
+        Net.Instance.HttpRequest(m_smsUrl, list,
+            () => { if (onSucceed != null) onSucceed(phoneNumber); },
+            () => { if (onError != null) onError(phoneNumber); });
     }
 
     #endregion

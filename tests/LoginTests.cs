@@ -121,8 +121,6 @@ public class LoginTests : EngineTest, IDisposable
 	public void UnpaidPhoneLogsInIsToldItIsNotUnlockedAndAndroidIsAskedToPay()
 	{
 		Menu();
-		string said = null;
-		mgr.eLoginSucceed = () => said = mgr.m_tip.text;
 		mgr.ShowPanel();
 		EngineHost.Step();
 		Assert.True(tip.m_breakground.activeSelf);
@@ -131,7 +129,7 @@ public class LoginTests : EngineTest, IDisposable
 		Assert.True(mgr.m_breakground.activeSelf);
 		LogIn(Code(Phone));
 		Assert.True(LoggedIn());
-		Assert.Equal("该账号未解锁服务!", said);
+		Assert.Equal("该账号未解锁服务!", mgr.m_tip.text);
 		Assert.False(PayUnlockMgr.Instance.FullGame || PlayerPrefs.HasKey("Pay"));
 		Assert.Equal(new[] { "com.unity3d.player.UnityPlayer.currentActivity.Pay(Toby" + Phone + ")" }, EngineHost.AndroidCalls);
 		Assert.False(mgr.m_breakground.activeSelf);
