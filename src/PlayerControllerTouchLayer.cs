@@ -296,8 +296,7 @@ public class PlayerControllerTouchLayer : MonoBehaviour
 		if (isJumpNextDelay && isAbleToJump && !isDeath) {
 			isJumpNextDelay = false;
 			Invoke ("IsJumpNextDelayTrue", jumpNextDelay);
-			GetComponent<AudioSource> ().pitch = 1f;
-			GetComponent<AudioSource> ().PlayOneShot (jumpAudio);
+			PlayJumpAudio ();
 			// Clears Ground right away so the animator leaves ground states before the next
 			// physics check.
 			anim.SetBool ("Ground", false);

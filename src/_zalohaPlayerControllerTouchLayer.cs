@@ -246,8 +246,7 @@ public class _zalohaPlayerControllerTouchLayer : MonoBehaviour
 			if (isJumpNextDelay && isAbleToJump && Input.GetButtonDown ("JUMP") && !isDeath) {
 				isJumpNextDelay = false;
 				Invoke ("IsJumpNextDelayTrue", jumpNextDelay);
-				GetComponent<AudioSource> ().pitch = 1f;
-				GetComponent<AudioSource> ().PlayOneShot (jumpAudio);
+				PlayJumpAudio ();
 				anim.SetBool ("Ground", false);
 				GetComponent<Rigidbody2D> ().AddForce (new Vector2 (0, jumpForce));
 				anim.SetTrigger ("Jump");
