@@ -15,7 +15,7 @@ public class GrenadeController : MonoBehaviour {
 	}
 
 	void Explode () {
-		GameObject explosion = Instantiate (explosionPF, transform.position, Quaternion.identity) as GameObject;
+		GameObject explosion = Instantiate (explosionPF, transform.position, Quaternion.identity);
 		explosion.name = "Destroyer";
 		Destroy (gameObject);
 	}

@@ -88,31 +88,31 @@ public class L08_collapsingPlatformsSpawner : MonoBehaviour {
         print("respawnPlatforms");
         // Clones take each marker's world position with no rotation. Setting transform.parent
         // afterwards keeps that world position.
-        GameObject pl01inst = Instantiate(platform01, posPlatform01.transform.position, Quaternion.identity) as GameObject;
+        GameObject pl01inst = Instantiate(platform01, posPlatform01.transform.position, Quaternion.identity);
         pl01inst.transform.parent = parent.transform;
 
-        GameObject pl02inst = Instantiate(platform02, posPlatform02.transform.position, Quaternion.identity) as GameObject;
+        GameObject pl02inst = Instantiate(platform02, posPlatform02.transform.position, Quaternion.identity);
         pl02inst.transform.parent = parent.transform;
 
-        GameObject pl03inst = Instantiate(platform03, posPlatform03.transform.position, Quaternion.identity) as GameObject;
+        GameObject pl03inst = Instantiate(platform03, posPlatform03.transform.position, Quaternion.identity);
         pl03inst.transform.parent = parent.transform;
 
-        GameObject pl04inst = Instantiate(platform04, posPlatform04.transform.position, Quaternion.identity) as GameObject;
+        GameObject pl04inst = Instantiate(platform04, posPlatform04.transform.position, Quaternion.identity);
         pl04inst.transform.parent = parent.transform;
 
-        GameObject pl05inst = Instantiate(platform05, posPlatform05.transform.position, Quaternion.identity) as GameObject;
+        GameObject pl05inst = Instantiate(platform05, posPlatform05.transform.position, Quaternion.identity);
         pl05inst.transform.parent = parent.transform;
 
-        GameObject pl06inst = Instantiate(platform06, posPlatform06.transform.position, Quaternion.identity) as GameObject;
+        GameObject pl06inst = Instantiate(platform06, posPlatform06.transform.position, Quaternion.identity);
         pl06inst.transform.parent = parent.transform;
 
-        GameObject pl07inst = Instantiate(platform07, posPlatform07.transform.position, Quaternion.identity) as GameObject;
+        GameObject pl07inst = Instantiate(platform07, posPlatform07.transform.position, Quaternion.identity);
         pl07inst.transform.parent = parent.transform;
 
-        GameObject pl08inst = Instantiate(platform08, posPlatform08.transform.position, Quaternion.identity) as GameObject;
+        GameObject pl08inst = Instantiate(platform08, posPlatform08.transform.position, Quaternion.identity);
         pl08inst.transform.parent = parent.transform;
 
-        GameObject pl09inst = Instantiate(platform09, posPlatform09.transform.position, Quaternion.identity) as GameObject;
+        GameObject pl09inst = Instantiate(platform09, posPlatform09.transform.position, Quaternion.identity);
         pl09inst.transform.parent = parent.transform;
     }
 }

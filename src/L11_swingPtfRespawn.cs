@@ -31,7 +31,7 @@ public class L11_swingPtfRespawn : MonoBehaviour {
     {
         Destroy(oldSwingPlatform);
 
-        GameObject swingPlatform = Instantiate(swingPlatformPrefab, Vector2.zero, Quaternion.identity) as GameObject;
+        GameObject swingPlatform = Instantiate(swingPlatformPrefab, Vector2.zero, Quaternion.identity);
         swingPlatform.transform.parent = transform;
         swingPlatform.transform.localPosition = position;
 

@@ -29,7 +29,7 @@ public class L18_sawSpawner : MonoBehaviour {
 		}
 	
 
-		Transform saw = (Transform)Instantiate(sawPF, transform.position, Quaternion.identity);
+		Transform saw = Instantiate(sawPF, transform.position, Quaternion.identity);
 		// Saws are parented to the spawner, so moving or disabling it affects every spawned saw.
 		saw.parent = transform;
 

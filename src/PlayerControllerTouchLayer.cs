@@ -163,7 +163,7 @@ public class PlayerControllerTouchLayer : MonoBehaviour
 
 		// Eases the camera target back each step; with speed 2 and a 0.02 s step, about 4% of the
 		// remaining gap closes per step.
-		targetForCameraFollow.localPosition = Vector2.Lerp ((Vector2) targetForCameraFollow.localPosition, origTargetForCamFollowPos, Time.deltaTime * targetCamFollowLerpSpeed);
+		targetForCameraFollow.localPosition = Vector2.Lerp (targetForCameraFollow.localPosition, origTargetForCamFollowPos, Time.deltaTime * targetCamFollowLerpSpeed);
 //--------------------------Is character on ground-------------------
 		grounded = Physics2D.OverlapCircle (groundCheck.position, groundRadius, whatIsGround);
 

@@ -116,7 +116,7 @@ public class _zalohaPlayerControllerTouchLayer : MonoBehaviour
 
 		// Moves the camera target back toward its start each step; a landing pulls it down by the
 		// down offset.
-		targetForCameraFollow.localPosition = Vector2.Lerp ((Vector2) targetForCameraFollow.localPosition, origTargetForCamFollowPos, Time.deltaTime * targetCamFollowLerpSpeed);
+		targetForCameraFollow.localPosition = Vector2.Lerp (targetForCameraFollow.localPosition, origTargetForCamFollowPos, Time.deltaTime * targetCamFollowLerpSpeed);
 //--------------------------Is character on ground-------------------
 		grounded = Physics2D.OverlapCircle (groundCheck.position, groundRadius, whatIsGround);
 

@@ -31,7 +31,7 @@ public class toby_grenadeLauncher : MonoBehaviour {
  
  	public void ThrowGrenade()
  	{
-		 Rigidbody2D GrenadeInstance = Instantiate(grenadePF, transform.position, Quaternion.identity) as Rigidbody2D;
+		 Rigidbody2D GrenadeInstance = Instantiate(grenadePF, transform.position, Quaternion.identity);
 		 Vector2 dir;
 
 		 // The player's move value is added to the horizontal speed. For example, direction (4,6)
