@@ -34,8 +34,7 @@ public class CameraEarthquake : MonoBehaviour
   float posYR = (transform.position.y + Random.Range(-strength, strength));
 
   // Z is forced to -70 every shaking frame whatever the camera's own depth was.
-  Vector3 target = new Vector3(posXR, posYR, -70f);
-  transform.position = target;
+  transform.position = new Vector3(posXR, posYR, -70f);
  }
 
  void OnGUI()

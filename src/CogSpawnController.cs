@@ -43,7 +43,7 @@ public class CogSpawnController : MonoBehaviour
   if (GetComponent<AudioSource>() != null)
   {GetComponent<AudioSource>().Play();}
   
-  Object gb = Instantiate(cog_PF, spawnPosition.position, Quaternion.identity); 
+  Instantiate(cog_PF, spawnPosition.position, Quaternion.identity); 
  }
  
 }

@@ -58,8 +58,7 @@ public class Destroyer02 : MonoBehaviour
        {
            CarnivoreAnimator.SetBool("isMoleEaten", true);
 
-           AudioSource audcs = CarnivoreAnimator.gameObject.GetComponent<AudioSource>();
-           audcs.Play();
+           CarnivoreAnimator.gameObject.GetComponent<AudioSource>().Play();
        }
       }
   if(toby != null)

@@ -27,8 +27,7 @@ public class L15_puzzleKolicek : MonoBehaviour {
 	private void Update ()
 	{
 		float posY = Mathf.Lerp (transform.localPosition.y, targetPosition, Time.deltaTime * moveSpeed);
-		Vector3 temp = new Vector3 (transform.localPosition.x, posY, transform.localPosition.z);
-		transform.localPosition = temp;
+		transform.localPosition = new Vector3 (transform.localPosition.x, posY, transform.localPosition.z);
 	}
 
 	public void SwitchKolicek (int stat)

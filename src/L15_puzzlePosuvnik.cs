@@ -43,8 +43,7 @@ public class L15_puzzlePosuvnik : MonoBehaviour {
 	private void Update ()
 	{
 		float posX = Mathf.Lerp (transform.localPosition.x, targetPosition, Time.deltaTime * moveSpeed);
-		Vector3 temp = new Vector3 (posX, transform.localPosition.y, transform.localPosition.z);
-		transform.localPosition = temp;
+		transform.localPosition = new Vector3 (posX, transform.localPosition.y, transform.localPosition.z);
 	}
 
 	private void OnLeftClick ()
