@@ -91,16 +91,16 @@ bool isTurning;
     
     public void ShotArrow()
     {
-        Rigidbody2D gb= Instantiate(arrowPF, arrowSpawner.position, arrowSpawner.rotation)as Rigidbody2D; 
+        Rigidbody2D arrow= Instantiate(arrowPF, arrowSpawner.position, arrowSpawner.rotation); 
         // The arrow is parented only for the force call and detached right after, so it never
         // inherits the trap's later rotation.
-        gb.transform.parent = arrowSpawner.transform;
+        arrow.transform.parent = arrowSpawner.transform;
     
         
         // Pushes along the spawner's negative up axis, so a positive moveSpeed fires toward the
         // spawner's local down.
-        gb.AddForce(arrowSpawner.up * -moveSpeed);
-        gb.transform.parent = null;
+        arrow.AddForce(arrowSpawner.up * -moveSpeed);
+        arrow.transform.parent = null;
         // About 0.1 seconds of jitter either way keeps several traps with the same timer from
         // firing in lockstep.
         Invoke("ShotArrow", shotTimer + Random.Range(-0.1f, 0.1f));

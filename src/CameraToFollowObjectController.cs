@@ -34,8 +34,8 @@ public class CameraToFollowObjectController : MonoBehaviour
 		}
 		// Axis movement is scaled by deltaTime, so speedX 0.1 moves 0.1 units per second at full
 		// tilt of the stick.
-		Vector3 targetPos = new Vector3 (speedX * Time.deltaTime * axisX, speedY * Time.deltaTime * axisY, 0);
-		transform.Translate (targetPos);
+		Vector3 movement = new Vector3 (speedX * Time.deltaTime * axisX, speedY * Time.deltaTime * axisY, 0);
+		transform.Translate (movement);
 	
 		float gyroX = Input.acceleration.x;
 		// YoffSet shifts the neutral tilt on y.

@@ -94,14 +94,14 @@ public class L06_puzzle : MonoBehaviour
 		}
 	}
 
-	private void OpenCover (int coverName)
+	private void OpenCover (int coverNumber)
 	{
 		if (GetComponent<AudioSource> () != null) {
 			GetComponent<AudioSource> ().clip = puzzleCover;
 			GetComponent<AudioSource> ().Play ();
 		}
 		// Cover numbers are 1-based; cover 6 sets isCoversOpened[5].
-		isCoversOpened [coverName - 1] = true;
+		isCoversOpened [coverNumber - 1] = true;
 	}
 
 	private void CloseAllCovers ()

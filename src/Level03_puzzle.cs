@@ -15,7 +15,7 @@ public class Level03_puzzle : MonoBehaviour
     public Transform puzzle;
     public Transform guiscripts;
 
-    int m;
+    int litCount;
 
     public PlayerControllerTouchLayer toby;
 
@@ -88,11 +88,11 @@ public class Level03_puzzle : MonoBehaviour
 
         if (puzzle.gameObject.activeSelf && Input.GetKeyUp(KeyCode.JoystickButton0))
         {
-            // m counts lit slots; A on a slot that is already lit changes nothing.
-            if (m < 3 && !buttons[index].activeSelf)
+            // litCount counts lit slots; A on a slot that is already lit changes nothing.
+            if (litCount < 3 && !buttons[index].activeSelf)
             {
                 buttons[index].SetActive(true);
-                m++;
+                litCount++;
             }
             else
             {
@@ -102,7 +102,7 @@ public class Level03_puzzle : MonoBehaviour
 
             // Solved when the three lit slots are 0, 2 and 5; it then plays the sound
             // and loads the next level.
-            if (m == 3 && buttons[0].activeSelf && buttons[2].activeSelf && buttons[5].activeSelf)
+            if (litCount == 3 && buttons[0].activeSelf && buttons[2].activeSelf && buttons[5].activeSelf)
             {
                 GetComponent<AudioSource>().Play();
                 Application.LoadLevel("Level04");
@@ -112,8 +112,8 @@ public class Level03_puzzle : MonoBehaviour
 		if (puzzle.gameObject.activeSelf && Input.GetKeyUp (KeyCode.JoystickButton1)) {
 			// B unlights the slot under the frame; with no slot lit it closes the puzzle and hands
 			// control back to the player.
-			if (m >= 1) {
-				if (buttons [index].activeSelf) m--;
+			if (litCount >= 1) {
+				if (buttons [index].activeSelf) litCount--;
 				buttons [index].SetActive (false);
 			} else {
 				puzzle.gameObject.SetActive (false);

@@ -83,7 +83,7 @@ public class PuzzlesControllerScript : MonoBehaviour
 			// under the mouse.
 			RaycastHit2D hit = Physics2D.Raycast(new Vector2(mousePos.x,mousePos.y), Vector2.zero);
 			// Pressed buttons are tinted dark gray at full opacity.
-			Color isCliked = new Color (0.3f, 0.3f, 0.3f, 1);
+			Color clickedColor = new Color (0.3f, 0.3f, 0.3f, 1);
 			if (hit != false && hit.collider != null)
 			{
 
@@ -92,7 +92,7 @@ public class PuzzlesControllerScript : MonoBehaviour
 				if (hit.collider.name == "button1" && isPuzzle_PanelVisible) {
 					if (isPanelButton1 == false) {
 						isPanelButton1 = true;
-						rendButton1.GetComponent<SpriteRenderer> ().color = isCliked;
+						rendButton1.GetComponent<SpriteRenderer> ().color = clickedColor;
 					}
 					else {
 						isPanelButton1 = false;
@@ -102,7 +102,7 @@ public class PuzzlesControllerScript : MonoBehaviour
 				if (hit.collider.name == "button2" && isPuzzle_PanelVisible) {
 					if (isPanelButton2 == false) {
 						isPanelButton2 = true;
-						rendButton2.GetComponent<SpriteRenderer> ().color = isCliked;
+						rendButton2.GetComponent<SpriteRenderer> ().color = clickedColor;
 					}
 					else {
 						isPanelButton2 = false;
@@ -112,7 +112,7 @@ public class PuzzlesControllerScript : MonoBehaviour
 				if (hit.collider.name == "button3" && isPuzzle_PanelVisible) {
 					if (isPanelButton3 == false) {
 						isPanelButton3 = true;
-						rendButton3.GetComponent<SpriteRenderer> ().color = isCliked;
+						rendButton3.GetComponent<SpriteRenderer> ().color = clickedColor;
 					}
 					else {
 						isPanelButton3 = false;
@@ -122,7 +122,7 @@ public class PuzzlesControllerScript : MonoBehaviour
 				if (hit.collider.name == "button4" && isPuzzle_PanelVisible) {
 					if (isPanelButton4 == false) {
 						isPanelButton4 = true;
-						rendButton4.GetComponent<SpriteRenderer> ().color = isCliked;
+						rendButton4.GetComponent<SpriteRenderer> ().color = clickedColor;
 					}
 					else {
 						isPanelButton4 = false;
@@ -132,7 +132,7 @@ public class PuzzlesControllerScript : MonoBehaviour
 				if (hit.collider.name == "button5" && isPuzzle_PanelVisible) {
 					if (isPanelButton5 == false) {
 						isPanelButton5 = true;
-						rendButton5.GetComponent<SpriteRenderer> ().color = isCliked;
+						rendButton5.GetComponent<SpriteRenderer> ().color = clickedColor;
 					}
 					else {
 						isPanelButton5 = false;
@@ -142,7 +142,7 @@ public class PuzzlesControllerScript : MonoBehaviour
 				if (hit.collider.name == "button6" && isPuzzle_PanelVisible) {
 					if (isPanelButton6 == false) {
 						isPanelButton6 = true;
-						rendButton6.GetComponent<SpriteRenderer> ().color = isCliked;
+						rendButton6.GetComponent<SpriteRenderer> ().color = clickedColor;
 					}
 					else {
 						isPanelButton6 = false;
@@ -152,7 +152,7 @@ public class PuzzlesControllerScript : MonoBehaviour
 				if (hit.collider.name == "button7" && isPuzzle_PanelVisible) {
 					if (isPanelButton7 == false) {
 						isPanelButton7 = true;
-						rendButton7.GetComponent<SpriteRenderer> ().color = isCliked;
+						rendButton7.GetComponent<SpriteRenderer> ().color = clickedColor;
 					}
 					else {
 						isPanelButton7 = false;
@@ -162,7 +162,7 @@ public class PuzzlesControllerScript : MonoBehaviour
 				if (hit.collider.name == "button8" && isPuzzle_PanelVisible) {
 					if (isPanelButton8 == false) {
 						isPanelButton8 = true;
-						rendButton8.GetComponent<SpriteRenderer> ().color = isCliked;
+						rendButton8.GetComponent<SpriteRenderer> ().color = clickedColor;
 					}
 					else {
 						isPanelButton8 = false;

@@ -15,13 +15,13 @@ public class testKey : MonoBehaviour
 
 	    // Enum.GetValues returns every KeyCode, including aliases that share a value, so each
 	    // frame polls every key; when several go down together, the one latest in the array wins.
-	    System.Array array = System.Enum.GetValues(typeof(KeyCode));
+	    System.Array keyCodes = System.Enum.GetValues(typeof(KeyCode));
 
-	    for (int i = 0; i < array.Length; i++)
+	    for (int i = 0; i < keyCodes.Length; i++)
 	    {
-	        if (Input.GetKeyDown((KeyCode)array.GetValue(i)))
+	        if (Input.GetKeyDown((KeyCode)keyCodes.GetValue(i)))
 	        {
-	            currentButton = array.GetValue(i).ToString();
+	            currentButton = keyCodes.GetValue(i).ToString();
 	        }
 	    }
 
@@ -40,7 +40,7 @@ public class testKey : MonoBehaviour
 
     private void OnGUI()
     {
-        string end = "Current Button : " + currentButton +
+        string label = "Current Button : " + currentButton +
                      "\n" + "水平轴的偏移" + Input.GetAxis("Horizontal") +
                      "\n" + "竖直轴的偏移" + Input.GetAxis("Vertical") +
                      "\n" + "当前脚本挂在|" + gameObject.name + "|下";
@@ -52,7 +52,7 @@ public class testKey : MonoBehaviour
         gs.normal.textColor = new Color(1, 0, 0);
         gs.fontSize = 20;
 
-        GUI.TextArea(new Rect(0,0,250,80),end,gs);
+        GUI.TextArea(new Rect(0,0,250,80),label,gs);
     }
 
 }

@@ -81,9 +81,9 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		[System.NonSerialized] Material shared;
+		[System.NonSerialized] Material ownMaterial;
 		public bool enabled { get; set; } = true;
-		public Material material { get { return shared ?? (shared = new Material()); } }
+		public Material material { get { return ownMaterial ?? (ownMaterial = new Material()); } }
 		public string sortingLayerName { get; set; } = "Default";
 		public int sortingOrder { get; set; }
 	}
