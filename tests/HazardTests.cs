@@ -6,46 +6,46 @@ public class HazardTests : EngineTest, IDisposable
 {
 	public void Dispose() { NoErrors(); }
 
-	PlayerControllerTouchLayer p;
-	GameObject sp;
-	Rigidbody2D Rb { get { return p.GetComponent<Rigidbody2D>(); } }
-	Animator An { get { return p.skeleton.GetComponent<Animator>(); } }
-	float Alpha { get { return p._GM.GetComponent<Fading>().cover.color.a; } }
+	PlayerControllerTouchLayer toby;
+	GameObject spawner;
+	Rigidbody2D TobyBody { get { return toby.GetComponent<Rigidbody2D>(); } }
+	Animator TobyAnimator { get { return toby.skeleton.GetComponent<Animator>(); } }
+	float Alpha { get { return toby._GM.GetComponent<Fading>().cover.color.a; } }
 	static int Deaths { get { return PlayerPrefs.GetInt("deaths"); } }
 
-	void Lv(Action more = null)
+	void Level(Action more = null)
 	{
 		EngineHost.Build(() =>
 		{
-			p = Scene.Level();
+			toby = Scene.Level();
 			Scene.Add<GamecenterController>("GamecenterController");
-			sp = Scene.Make("spawner", -3, 0);
+			spawner = Scene.Make("spawner", -3, 0);
 			if (more != null) more();
 		});
 	}
-	static T Z<T>(float x, float w = 1) where T : Component
+	static T Zone<T>(float x, float w = 1) where T : Component
 	{
 		GameObject g = Scene.Zone(Scene.Make("hazard", x), w);
 		g.AddComponent<AudioSource>();
 		return g.AddComponent<T>();
 	}
-	void Walk(float s) { EngineHost.Press(KeyCode.RightArrow); EngineHost.Run(s); EngineHost.Release(KeyCode.RightArrow); Rb.velocity = Vector2.zero; }
-	void At(float x, float y) { p.transform.position = new Vector3(x, y, 0); Rb.velocity = Vector2.zero; }
+	void Walk(float s) { EngineHost.Press(KeyCode.RightArrow); EngineHost.Run(s); EngineHost.Release(KeyCode.RightArrow); TobyBody.velocity = Vector2.zero; }
+	void At(float x, float y) { toby.transform.position = new Vector3(x, y, 0); TobyBody.velocity = Vector2.zero; }
 	void Doomed(RuntimePlatform pl) { PlayerPrefs.SetInt("deaths", 99); EngineHost.SetPlatform(pl); }
 	void Died(int n)
 	{
 		Assert.Equal(n, Deaths);
 		Assert.Single(EngineHost.Achievements);
-		Assert.True(p.isDeath && An.GetBool("Death"));
+		Assert.True(toby.isDeath && TobyAnimator.GetBool("Death"));
 	}
 
 	[Fact]
 	public void TobyWalkingIntoDestroyer02DiesInSlowMotionAndRespawnsAtTheSpawner()
 	{
 		Doomed(RuntimePlatform.Android);
-		Lv(() =>
+		Level(() =>
 		{
-			Destroyer02 d = Z<Destroyer02>(1.2f);
+			Destroyer02 d = Zone<Destroyer02>(1.2f);
 			GameObject cam = GameObject.Find("Main Camera");
 			cam.GetComponent<cameraSizer>().sizeSpeed = 1;
 			d.objectsToSendMessage = new[] { cam };
@@ -59,16 +59,16 @@ public class HazardTests : EngineTest, IDisposable
 		Assert.Equal(2f, Camera.main.orthographicSize);
 		EngineHost.Run(3);
 		Assert.Equal(1f, Alpha);
-		Assert.True(p.transform.position.x > 0);
+		Assert.True(toby.transform.position.x > 0);
 		EngineHost.Run(0.6f);
-		Assert.Equal(new Vector3(-3, 0, 0), p.transform.position);
+		Assert.Equal(new Vector3(-3, 0, 0), toby.transform.position);
 		Assert.Equal(1f, Time.timeScale);
 		EngineHost.Run(2);
-		Assert.True(An.GetBool("respawn") && !An.GetBool("Death"));
+		Assert.True(TobyAnimator.GetBool("respawn") && !TobyAnimator.GetBool("Death"));
 		Assert.Equal(0f, Alpha);
-		Assert.True(p.isDeath);
+		Assert.True(toby.isDeath);
 		EngineHost.Run(0.6f);
-		Assert.False(p.isDeath);
+		Assert.False(toby.isDeath);
 	}
 
 	[Fact]
@@ -79,9 +79,9 @@ public class HazardTests : EngineTest, IDisposable
 		EngineHost.AddScene("Level02", () => reloaded = true);
 		GameObject mole = null;
 		Animator carn = null;
-		Lv(() =>
+		Level(() =>
 		{
-			Destroyer02 d = Z<Destroyer02>(5);
+			Destroyer02 d = Zone<Destroyer02>(5);
 			d.messagesToSend = new string[0]; d.objectsToSendMessage = new GameObject[0]; d.values = new float[0];
 			d.respawnNOrestart = false;
 			mole = Scene.Make("mole", 5, 0);
@@ -102,7 +102,7 @@ public class HazardTests : EngineTest, IDisposable
 		EngineHost.Step(2);
 		Assert.Equal(1, Deaths);
 		Assert.Empty(EngineHost.Achievements);
-		Assert.True(p.isDeath && An.GetBool("Death"));
+		Assert.True(toby.isDeath && TobyAnimator.GetBool("Death"));
 		Assert.Contains("RestartLevel", EngineHost.Log);
 		EngineHost.Run(4.8f);
 		Assert.False(reloaded);
@@ -117,16 +117,16 @@ public class HazardTests : EngineTest, IDisposable
 	{
 		Doomed(RuntimePlatform.IPhonePlayer);
 		GameObject key = null;
-		Lv(() =>
+		Level(() =>
 		{
-			destroyer d = Z<destroyer>(1.2f);
-			d.spawner = sp;
+			destroyer d = Zone<destroyer>(1.2f);
+			d.spawner = spawner;
 			d.alternativeSpawner = Scene.Make("alt", 8, 2);
-			d.objectToRespawn = p.gameObject;
-			d.animSkeleton = p.skeleton;
+			d.objectToRespawn = toby.gameObject;
+			d.animSkeleton = toby.skeleton;
 			d.respawnDelay = 1;
 			d.respawn = d.death = true;
-			Transform t = p.skeleton.transform;
+			Transform t = toby.skeleton.transform;
 			foreach (string n in "root/telo/bone7/bone8/bone9/slot [ruka2]/ruka/SwitchLock_Key".Split('/')) t = Scene.Make(n, 0, 0, t).transform;
 			key = t.gameObject;
 		});
@@ -135,20 +135,20 @@ public class HazardTests : EngineTest, IDisposable
 		Assert.Equal(0.5f, Time.timeScale);
 		EngineHost.Run(1);
 		Assert.Equal(1f, Alpha);
-		Assert.True(p.transform.position.x > 0);
+		Assert.True(toby.transform.position.x > 0);
 		EngineHost.Run(1.8f);
-		Assert.Equal(new Vector3(8, 2, 0), p.transform.position);
+		Assert.Equal(new Vector3(8, 2, 0), toby.transform.position);
 		Assert.Equal(1f, Time.timeScale);
-		Assert.True(p.isDeath);
+		Assert.True(toby.isDeath);
 		EngineHost.Run(1.5f);
-		Assert.False(p.isDeath);
-		Assert.True(An.GetBool("respawn"));
+		Assert.False(toby.isDeath);
+		Assert.True(TobyAnimator.GetBool("respawn"));
 		Assert.Equal(0f, Alpha);
 		key.SetActive(false);
 		At(1.2f, 0);
 		EngineHost.Run(3.2f);
 		Assert.Equal(101, Deaths);
-		Assert.Equal(new Vector3(-3, 0, 0), p.transform.position);
+		Assert.Equal(new Vector3(-3, 0, 0), toby.transform.position);
 	}
 
 	[Fact]
@@ -157,12 +157,12 @@ public class HazardTests : EngineTest, IDisposable
 		foreach (bool death in new[] { false, true })
 		{
 			EngineHost.Reset();
-			Lv(() =>
+			Level(() =>
 			{
-				destroyer d = Z<destroyer>(1.2f);
-				d.spawner = sp;
-				d.objectToRespawn = p.gameObject;
-				d.animSkeleton = p.skeleton;
+				destroyer d = Zone<destroyer>(1.2f);
+				d.spawner = spawner;
+				d.objectToRespawn = toby.gameObject;
+				d.animSkeleton = toby.skeleton;
 				d.respawnDelay = 1;
 				d.moveToNextLevel = true;
 				d.death = death;
@@ -170,7 +170,7 @@ public class HazardTests : EngineTest, IDisposable
 			});
 			Walk(0.5f);
 			Assert.Equal(0.5f, Time.timeScale);
-			Assert.Equal(death, p.isDeath && An.GetBool("Death"));
+			Assert.Equal(death, toby.isDeath && TobyAnimator.GetBool("Death"));
 			EngineHost.Run(1.6f);
 			Assert.Equal("", Application.loadedLevelName);
 			Assert.Equal(death ? 1f : 0f, Alpha);
@@ -192,7 +192,7 @@ public class HazardTests : EngineTest, IDisposable
 			EngineHost.Build(() =>
 			{
 				Scene.Add<GamecenterController>("GamecenterController");
-				Z<simpleDestroyer>(0);
+				Zone<simpleDestroyer>(0);
 				foreach (string n in new[] { "toby", "toby", "rock" }) Scene.Add<BoxCollider2D>(n);
 			});
 			EngineHost.Step(2);
@@ -202,19 +202,19 @@ public class HazardTests : EngineTest, IDisposable
 		}
 		EngineHost.Reset();
 		GameObject rock = null;
-		Lv(() =>
+		Level(() =>
 		{
-			destroyer d = Z<destroyer>(5);
-			d.spawner = sp;
+			destroyer d = Zone<destroyer>(5);
+			d.spawner = spawner;
 			d.objectToRespawn = rock = Scene.Add<BoxCollider2D>("rock", 5, 5).gameObject;
-			d.animSkeleton = p.skeleton;
+			d.animSkeleton = toby.skeleton;
 		});
 		EngineHost.Step(2);
 		At(5, 0);
 		rock.transform.position = new Vector3(5, 0, 0);
 		EngineHost.Step(2);
 		Assert.False(rock);
-		Assert.True(p);
+		Assert.True(toby);
 		Assert.Equal(1f, Time.timeScale);
 	}
 
@@ -224,7 +224,7 @@ public class HazardTests : EngineTest, IDisposable
 		Doomed(RuntimePlatform.OSXPlayer);
 		Laser l = null;
 		LineRenderer lr = null;
-		Lv(() => l = Beam(out lr));
+		Level(() => l = Beam(out lr));
 		EngineHost.Step();
 		Assert.Equal(new Vector3(2, -3, 0), lr.positions[1]);
 		Walk(1.7f);
@@ -234,10 +234,10 @@ public class HazardTests : EngineTest, IDisposable
 		Assert.True(l.GetComponent<AudioSource>().isPlaying);
 		EngineHost.Run(1.5f);
 		Assert.Equal(1f, Alpha);
-		Assert.True(p.transform.position.x > 1.5f);
+		Assert.True(toby.transform.position.x > 1.5f);
 		EngineHost.Run(0.3f);
-		Assert.Equal(new Vector3(-3, 0, 0), p.transform.position);
-		Assert.False(p.isDeath);
+		Assert.Equal(new Vector3(-3, 0, 0), toby.transform.position);
+		Assert.False(toby.isDeath);
 		At(2, 0);
 		EngineHost.Run(2.4f);
 		Assert.Equal(100, Deaths);
@@ -264,7 +264,7 @@ public class HazardTests : EngineTest, IDisposable
 		EngineHost.SetLevelName("Level15");
 		Action level = () =>
 		{
-			p = Scene.Level();
+			toby = Scene.Level();
 			Scene.Add<GamecenterController>("GamecenterController");
 			Laser l = Beam(out LineRenderer lr);
 			l.respawnNOrestart = false;
@@ -279,15 +279,15 @@ public class HazardTests : EngineTest, IDisposable
 		Walk(1.7f);
 		Assert.Equal("checkpoint", PlayerPrefs.GetString("changePositionSpawner"));
 		Assert.Equal(1, PlayerPrefs.GetInt("changePositionAfterLoad"));
-		Assert.True(p.isDeath && An.GetBool("Death"));
+		Assert.True(toby.isDeath && TobyAnimator.GetBool("Death"));
 		EngineHost.Run(2.2f);
 		Assert.Equal(1f, Alpha);
 		EngineHost.Run(0.2f);
-		Assert.Equal(new Vector3(5, 2, 0), p.transform.position);
+		Assert.Equal(new Vector3(5, 2, 0), toby.transform.position);
 		Assert.Equal(0, PlayerPrefs.GetInt("changePositionAfterLoad"));
 		Application.LoadLevel("Level15");
 		EngineHost.Step(2);
-		Assert.Equal(new Vector3(0, 0, 0), p.transform.position);
+		Assert.Equal(new Vector3(0, 0, 0), toby.transform.position);
 	}
 
 	[Fact]
@@ -328,28 +328,28 @@ public class HazardTests : EngineTest, IDisposable
 		Doomed(RuntimePlatform.tvOS);
 		SpriteRenderer r = null;
 		GameObject dog = null;
-		Lv(() =>
+		Level(() =>
 		{
-			L20_HidingPlaces h = Z<L20_HidingPlaces>(1.5f);
+			L20_HidingPlaces h = Zone<L20_HidingPlaces>(1.5f);
 			r = h.gameObject.AddComponent<SpriteRenderer>();
-			h.playerController = p;
-			dog = Z<L20_dogDestroyer>(20).gameObject;
+			h.playerController = toby;
+			dog = Zone<L20_dogDestroyer>(20).gameObject;
 		});
 		Walk(1.2f);
-		Assert.True(p.isHided);
+		Assert.True(toby.isHided);
 		Assert.InRange(r.color.a, 0.6f, 0.8f);
-		dog.transform.position = p.transform.position;
+		dog.transform.position = toby.transform.position;
 		EngineHost.Step(2);
 		Assert.Equal(99, Deaths);
 		dog.transform.position = new Vector3(20, 0, 0);
 		Walk(1.5f);
-		Assert.False(p.isHided);
-		dog.transform.position = p.transform.position;
+		Assert.False(toby.isHided);
+		dog.transform.position = toby.transform.position;
 		EngineHost.Step(2);
 		Died(100);
 		EngineHost.Run(2);
-		Assert.Equal(new Vector3(-3, 0, 0), p.transform.position);
-		Assert.False(p.isDeath);
+		Assert.Equal(new Vector3(-3, 0, 0), toby.transform.position);
+		Assert.False(toby.isDeath);
 		Assert.True(r.color.a > 0.95f);
 	}
 
@@ -357,10 +357,10 @@ public class HazardTests : EngineTest, IDisposable
 	public void ASpikeKillsOnceUntilItsRespawnAndADebugSpikeOnlyLogs()
 	{
 		L15_spike s = null;
-		Lv(() =>
+		Level(() =>
 		{
-			Z<L15_spike>(10).debugOnly = true;
-			s = Z<L15_spike>(5);
+			Zone<L15_spike>(10).debugOnly = true;
+			s = Zone<L15_spike>(5);
 			GameObject cam = GameObject.Find("Main Camera");
 			cam.GetComponent<cameraSizer>().sizeSpeed = 1;
 			s.objectsToSendMessage = new[] { cam, cam };
@@ -370,21 +370,21 @@ public class HazardTests : EngineTest, IDisposable
 		At(10, 0);
 		EngineHost.Step(2);
 		Assert.Contains("toby hit spike!", EngineHost.Log);
-		Assert.False(An.GetBool("Death"));
+		Assert.False(TobyAnimator.GetBool("Death"));
 		At(5, 0);
 		EngineHost.Step(2);
 		At(0, 0);
 		EngineHost.Step(2);
 		At(5, 0);
 		EngineHost.Step(2);
-		Assert.True(An.GetBool("Death"));
+		Assert.True(TobyAnimator.GetBool("Death"));
 		Assert.Single(s.GetComponent<AudioSource>().played);
 		Assert.Equal(2f, Camera.main.orthographicSize);
 		EngineHost.Run(1.6f);
 		Assert.Equal(1f, Alpha);
-		Assert.True(An.GetBool("respawn"));
+		Assert.True(TobyAnimator.GetBool("respawn"));
 		EngineHost.Run(0.3f);
-		Assert.Equal(new Vector3(-3, 0, 0), p.transform.position);
+		Assert.Equal(new Vector3(-3, 0, 0), toby.transform.position);
 		At(5, 0);
 		EngineHost.Step(2);
 		Assert.Equal(2, s.GetComponent<AudioSource>().played.Count);
@@ -393,10 +393,10 @@ public class HazardTests : EngineTest, IDisposable
 	[Fact]
 	public void AFadeZoneDarkensTheScreenAfterItsDelayAndClearsItAgain()
 	{
-		Lv(() =>
+		Level(() =>
 		{
-			fadeOut f = Z<fadeOut>(1.2f);
-			f._GM = p._GM;
+			fadeOut f = Zone<fadeOut>(1.2f);
+			f._GM = toby._GM;
 			f.delay = 2;
 			f.FadeOutSpeedMultiplyer = 2;
 			f.FadeInSpeedMultiplyer = 1;
@@ -599,10 +599,10 @@ public class HazardTests : EngineTest, IDisposable
 		GameObject gr = EngineHost.Prefab("grenade", g => g.AddComponent<GrenadeController>().explosionPF = ex);
 		gr.AddComponent<Rigidbody2D>();
 		bomberman_boxDestroyer box = null;
-		Lv(() =>
+		Level(() =>
 		{
-			toby_grenadeLauncher l = p.gameObject.AddComponent<toby_grenadeLauncher>();
-			l.toby = p;
+			toby_grenadeLauncher l = toby.gameObject.AddComponent<toby_grenadeLauncher>();
+			l.toby = toby;
 			l.grenadePF = gr.GetComponent<Rigidbody2D>();
 			l.direction = new Vector2(4, 6);
 			l.timer = 0.5f;
@@ -612,7 +612,7 @@ public class HazardTests : EngineTest, IDisposable
 		EngineHost.Step();
 		for (int i = 0; i < 3; i++)
 		{
-			if (i > 0) p.Flip();
+			if (i > 0) toby.Flip();
 			EngineHost.PressButton("USE");
 			// The first press reaches both input paths in the same frame.
 			if (i == 0) UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.SetButtonDown("USE");

@@ -3,31 +3,31 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>JOBS.md section E, jobs 26-38: level events, sound, rescue, achievements and leaving a level.</summary>
+/// <summary>Level events, sound, rescue, achievements and leaving a level.</summary>
 public class LevelEventTests : EngineTest
 {
-	PlayerControllerTouchLayer t;
+	PlayerControllerTouchLayer toby;
 	GameObject gm;
 	Camera cam;
 
-	void Lv()
+	void Level()
 	{
 		gm = Scene.GM();
 		cam = Scene.MainCamera();
 		cam.GetComponent<cameraSizer>().sizeSpeed = 1;
 		Scene.Ground(0, -1);
-		t = Scene.Toby(gm);
+		toby = Scene.Toby(gm);
 	}
-	static GameObject Z(string n, float x, float y = 0) { return Scene.Zone(Scene.Make(n, x, y)); }
-	static T Z<T>(string n, float x, float y = 0) where T : Component { return Z(n, x, y).AddComponent<T>(); }
-	static Animator An(string n, float x = 0, float y = 0, Transform p = null) { return Scene.Add<Animator>(n, x, y, p); }
-	static AudioSource Au(Component c) { return c.GetComponent<AudioSource>() ?? c.gameObject.AddComponent<AudioSource>(); }
+	static GameObject Zone(string n, float x, float y = 0) { return Scene.Zone(Scene.Make(n, x, y)); }
+	static T Zone<T>(string n, float x, float y = 0) where T : Component { return Zone(n, x, y).AddComponent<T>(); }
+	static Animator AddAnimator(string n, float x = 0, float y = 0, Transform p = null) { return Scene.Add<Animator>(n, x, y, p); }
+	static AudioSource Audio(Component c) { return c.GetComponent<AudioSource>() ?? c.gameObject.AddComponent<AudioSource>(); }
 	static AudioClip[] Clips(int n) { return Enumerable.Range(0, n).Select(i => new AudioClip()).ToArray(); }
 	static GameObject Off(string n) { GameObject g = Scene.Make(n); g.SetActive(false); return g; }
 	static GameObject Evil(string n, float x, float y, Transform p = null)
 	{
 		GameObject e = Scene.Make(n, x, y, p);
-		An("skeleton", 0, 0, e.transform);
+		AddAnimator("skeleton", 0, 0, e.transform);
 		e.AddComponent<Rigidbody2D>();
 		return e;
 	}
@@ -44,10 +44,10 @@ public class LevelEventTests : EngineTest
 		Transform target = null;
 		EngineHost.Build(() =>
 		{
-			Lv();
-			target = t.transform.Find("cameraTobyFollowObject");
-			target.gameObject.AddComponent<cameraTobyPositioning>().toby = t.gameObject;
-			L00_menuStarter m = Z<L00_menuStarter>("menu", 2);
+			Level();
+			target = toby.transform.Find("cameraTobyFollowObject");
+			target.gameObject.AddComponent<cameraTobyPositioning>().toby = toby.gameObject;
+			L00_menuStarter m = Zone<L00_menuStarter>("menu", 2);
 			Scene.Make("cameraToFollowNewTarget", 3, 2, m.transform);
 			m.LogoAndButton = buttons = Off("logoAndButtons");
 			m.Logo = logo = Off("logo");
@@ -55,12 +55,12 @@ public class LevelEventTests : EngineTest
 			m.cameraToChangeSize = cam.gameObject;
 		});
 		Run(0.5f);
-		Assert.True(t.enabled && !logo.activeSelf);
-		At(t, 2);
-		Assert.False(t.enabled);
+		Assert.True(toby.enabled && !logo.activeSelf);
+		At(toby, 2);
+		Assert.False(toby.enabled);
 		Assert.True(logo.activeSelf && buttons.activeSelf && !touch.activeSelf);
 		Assert.Equal(4, cam.orthographicSize);
-		Assert.Equal(0, t.skeleton.GetComponent<Animator>().GetFloat("Speed"));
+		Assert.Equal(0, toby.skeleton.GetComponent<Animator>().GetFloat("Speed"));
 		Run(2);
 		Near(new Vector3(5, 2, 0), target.position);
 		Run(3);
@@ -79,25 +79,25 @@ public class LevelEventTests : EngineTest
 		L02_carnivoreTriggerAttack c = null;
 		EngineHost.Build(() =>
 		{
-			Lv();
-			(mole = Z<Animator>("mole", 1)).gameObject.AddComponent<L01_mole>();
-			Au(bug = Z<Animator>("bugFlower", 2)).gameObject.AddComponent<L01_bugFlower>();
-			Au(mole2 = Z<Animator>("mole2", 3)).loop = true;
+			Level();
+			(mole = Zone<Animator>("mole", 1)).gameObject.AddComponent<L01_mole>();
+			Audio(bug = Zone<Animator>("bugFlower", 2)).gameObject.AddComponent<L01_bugFlower>();
+			Audio(mole2 = Zone<Animator>("mole2", 3)).loop = true;
 			mole2.gameObject.AddComponent<L02_mole02Controller>().moleRun = run;
-			Au(c = Z<L02_carnivoreTriggerAttack>("carnivore", 4));
-			c.carnivoreAnimator = plant = An("plant");
+			Audio(c = Zone<L02_carnivoreTriggerAttack>("carnivore", 4));
+			c.carnivoreAnimator = plant = AddAnimator("plant");
 			c.camShake = true; c.camShakeDelay = 1; c.camShakeStrength = 0.1f;
-			Z<L02_carnivoreTobyMoveAway>("mouth", 5);
+			Zone<L02_carnivoreTobyMoveAway>("mouth", 5);
 		});
 		EngineHost.Press(KeyCode.RightArrow);
 		Run(3.5f);
-		Assert.True(mole.GetBool("moleJump") && bug.GetBool("bugsFly") && Au(bug).isPlaying);
-		Assert.True(mole2.GetBool("runAway") && Au(mole2).isPlaying && !Au(mole2).loop);
-		Assert.Equal(run, Au(mole2).clip);
-		Assert.True(plant.GetBool("attack") && !Au(c).isPlaying);
+		Assert.True(mole.GetBool("moleJump") && bug.GetBool("bugsFly") && Audio(bug).isPlaying);
+		Assert.True(mole2.GetBool("runAway") && Audio(mole2).isPlaying && !Audio(mole2).loop);
+		Assert.Equal(run, Audio(mole2).clip);
+		Assert.True(plant.GetBool("attack") && !Audio(c).isPlaying);
 		Run(2);
-		Assert.True(Au(c).isPlaying && Shaking(cam));
-		Assert.Equal(100, t.transform.position.y);
+		Assert.True(Audio(c).isPlaying && Shaking(cam));
+		Assert.Equal(100, toby.transform.position.y);
 		NoErrors();
 	}
 
@@ -111,45 +111,45 @@ public class LevelEventTests : EngineTest
 		Collider2D mole = null;
 		EngineHost.Build(() =>
 		{
-			Lv();
-			Au(n = Z<L02_hnizdo>("nest", 0, 5));
+			Level();
+			Audio(n = Zone<L02_hnizdo>("nest", 0, 5));
 			nest = (n.L01_Hnizdo = Scene.Make("nestBody")).AddComponent<Animator>();
 			L02_mole03Controller m = Scene.Add<L02_mole03Controller>("mole3", 0, 20);
 			m3 = m.gameObject.AddComponent<Animator>();
-			Au(m).clip = new AudioClip();
+			Audio(m).clip = new AudioClip();
 			m.squeek = squeak;
 			n.gameobjects = new[] { m.gameObject, m.gameObject };
 			n.messages = new[] { "RunAnimation", "PlaySqueekSound" };
 			n.messageDelay = 1;
-			Au(c = Z<L02_carnivoreTriggerAttack>("carnivore", 10, 5));
-			c.carnivoreAnimator = plant = An("plant");
+			Audio(c = Zone<L02_carnivoreTriggerAttack>("carnivore", 10, 5));
+			c.carnivoreAnimator = plant = AddAnimator("plant");
 			mole = Scene.Add<BoxCollider2D>("mole_body", 30, 30);
 		});
-		At(t, 0, 5);
-		At(t, 50, 50);
+		At(toby, 0, 5);
+		At(toby, 50, 50);
 		Assert.False(nest.GetBool("touch"));
 		for (int i = 0; i < 5; i++)
 		{
 			Run(i == 2 ? 0 : 1.9f);
-			At(t, 0, 5);
-			At(t, 50, 50);
+			At(toby, 0, 5);
+			At(toby, 50, 50);
 			Assert.Equal(new[] { 3, 2, 2, 1, 0 }[i], n.lives);
 		}
-		Assert.True(nest.GetBool("touch") && nest.GetBool("fall") && Au(n).isPlaying);
+		Assert.True(nest.GetBool("touch") && nest.GetBool("fall") && Audio(n).isPlaying);
 		Assert.False(n.GetComponent<BoxCollider2D>().enabled || m3.GetBool("run"));
 		Run(1.7f);
 		Assert.True(m3.GetBool("run") && Shaking(cam));
-		Assert.Equal(squeak, Au(m3).clip);
+		Assert.Equal(squeak, Audio(m3).clip);
 
 		At(mole, 10, 5);
 		Run(1);
 		Assert.True(plant.GetBool("attack"));
-		Assert.Single(Au(c).played);
+		Assert.Single(Audio(c).played);
 		plant.ResetTrigger("attack");
-		At(t, 10, 5);
+		At(toby, 10, 5);
 		Run(1);
 		Assert.True(plant.GetBool("attack"));
-		Assert.Single(Au(c).played);
+		Assert.Single(Audio(c).played);
 		NoErrors();
 	}
 
@@ -163,35 +163,35 @@ public class LevelEventTests : EngineTest
 		GameObject storms = null;
 		EngineHost.Build(() =>
 		{
-			Lv();
-			Au(w = Z<L07_sandWormTrigger>("wormZone", 2));
-			w.sandWorm = (worm = An("worm", 2, 3)).gameObject;
-			Au(b = Scene.Add<L07_bigSandWorm>("bigWorm", 0, 10));
+			Level();
+			Audio(w = Zone<L07_sandWormTrigger>("wormZone", 2));
+			w.sandWorm = (worm = AddAnimator("worm", 2, 3)).gameObject;
+			Audio(b = Scene.Add<L07_bigSandWorm>("bigWorm", 0, 10));
 			big = b.gameObject.AddComponent<Animator>();
 			b.startDelay = 3;
 			b.particleJump = Scene.Add<ParticleSystem>("dust");
 			storms = Scene.Make("sandStorm");
-			Au(s = Scene.Add<L07_sandStormSpawner>("spawner", 0, 8));
+			Audio(s = Scene.Add<L07_sandStormSpawner>("spawner", 0, 8));
 			s.windDelay = 1; s.windTime = 2; s.Delay = 5;
 			s.stormPrefab = EngineHost.Prefab("storm", g => g.AddComponent<L07_sandStormParent>()).transform;
 		});
 		EngineHost.Step(2);
 		L07_sandStormParent storm = Object.FindObjectOfType<L07_sandStormParent>();
 		Assert.Equal(storms.transform, storm.transform.parent);
-		Assert.True(t.isOnSwingPlatform);
-		At(t, 2);
+		Assert.True(toby.isOnSwingPlatform);
+		At(toby, 2);
 		Run(0.3f);
 		Assert.False(worm.GetBool("SandCreatureJump"));
 		Run(0.3f);
-		Assert.True(worm.GetBool("SandCreatureJump") && Au(w).isPlaying);
+		Assert.True(worm.GetBool("SandCreatureJump") && Audio(w).isPlaying);
 		Run(0.5f);
 		Assert.Equal(new Vector2(-3, -9.81f), Physics2D.gravity);
-		Assert.Equal(0.8f, Au(s).volume);
+		Assert.Equal(0.8f, Audio(s).volume);
 		Assert.False(big.GetBool("jump"));
 		Run(2);
 		Assert.Equal(new Vector2(0, -9.81f), Physics2D.gravity);
-		Assert.Equal(0, Au(s).volume);
-		Assert.True(big.GetBool("jump") && Au(b).isPlaying);
+		Assert.Equal(0, Audio(s).volume);
+		Assert.True(big.GetBool("jump") && Audio(b).isPlaying);
 		b.SendMessage("PlayPartJump");
 		Assert.True(b.particleJump.isPlaying);
 		storm.SendMessage("DestroyStorm");
@@ -212,7 +212,7 @@ public class LevelEventTests : EngineTest
 			c.gameObject.AddComponent<BoxCollider2D>();
 			c.gameObject.AddComponent<Rigidbody2D>();
 			c.speed = 10000; c.minSpeed = -3;
-			foreach (float x in new[] { 2, -1.5f, -7 }) Z("MoveSwitcher", x);
+			foreach (float x in new[] { 2, -1.5f, -7 }) Zone("MoveSwitcher", x);
 		});
 		Run(0.5f);
 		Assert.Equal(-1, c.direction);
@@ -233,32 +233,32 @@ public class LevelEventTests : EngineTest
 		SpriteRenderer sh = null;
 		EngineHost.Build(() =>
 		{
-			Lv();
-			L08_bigWormDestrKeyRemove w = Z<L08_bigWormDestrKeyRemove>("bigWorm", 2);
+			Level();
+			L08_bigWormDestrKeyRemove w = Zone<L08_bigWormDestrKeyRemove>("bigWorm", 2);
 			w.key = key = Scene.Make("key");
 			w.switchKey = sw = Off("switchKey");
 			sh = Scene.Add<SpriteRenderer>("shadow");
 			sh.material.color = new Color(0.2f, 0.3f, 0.4f, 1);
-			Z<L08_pitShadowFade>("pit", 5).shadow = sh.gameObject;
+			Zone<L08_pitShadowFade>("pit", 5).shadow = sh.gameObject;
 		});
-		At(t, 2);
+		At(toby, 2);
 		Assert.False(key.activeSelf);
 		Run(1.9f);
 		Assert.False(sw.activeSelf);
 		Run(0.2f);
 		Assert.True(sw.activeSelf);
 		sw.SetActive(false);
-		At(t, 0);
-		At(t, 2);
+		At(toby, 0);
+		At(toby, 2);
 		Run(2.5f);
 		Assert.False(sw.activeSelf || key.activeSelf);
 
-		At(t, 5);
+		At(toby, 5);
 		Run(0.4f);
-		At(t, 0);
+		At(toby, 0);
 		Run(2);
 		Assert.Equal(1, sh.material.color.a, 3);
-		At(t, 5);
+		At(toby, 5);
 		Run(3);
 		Assert.Equal(0, sh.material.color.a, 2);
 		Assert.Equal(new Color(0.2f, 0.3f, 0.4f, sh.material.color.a), sh.material.color);
@@ -274,34 +274,34 @@ public class LevelEventTests : EngineTest
 		L04_gateOpen gate = null;
 		EngineHost.Build(() =>
 		{
-			Lv();
-			Au(a = Scene.Add<L10_avalancheMover02>("Avalanche", -8, 10)).gameObject.AddComponent<BoxCollider2D>();
+			Level();
+			Audio(a = Scene.Add<L10_avalancheMover02>("Avalanche", -8, 10)).gameObject.AddComponent<BoxCollider2D>();
 			a.camShakeDelay = 1; a.camShakeStrength = 0.1f;
-			Z<L10_RunAvalTrigger>("run", 2).aval = a;
-			L10_avalancheSpeedSetter s = Z<L10_avalancheSpeedSetter>("speedUp", -5, 10);
+			Zone<L10_RunAvalTrigger>("run", 2).aval = a;
+			L10_avalancheSpeedSetter s = Zone<L10_avalancheSpeedSetter>("speedUp", -5, 10);
 			s.Avalanche = a; s.newSpeed = 3;
 			(bg = Scene.Add<L10_blueBg>("blueBg")).gameObject.AddComponent<SpriteRenderer>();
-			L10_StopAvalTrigger st = Z<L10_StopAvalTrigger>("stop", 6);
+			L10_StopAvalTrigger st = Zone<L10_StopAvalTrigger>("stop", 6);
 			st.aval = a; st.objects = new[] { bg.gameObject }; st.messages = new[] { "Fade" };
 			(gate = Scene.Add<L04_gateOpen>("gate", 0, -20)).isGateOpen = true;
-			Au(m = Scene.Add<L10_avalancheMove>("avalanche2", 0, 20));
+			Audio(m = Scene.Add<L10_avalancheMove>("avalanche2", 0, 20));
 			m.gate = gate;
 		});
 		Run(0.5f);
 		Assert.Equal(-8, a.transform.position.x);
-		At(t, 2);
-		Assert.True(a.runAvalanche && Au(a).isPlaying && Shaking(cam));
+		At(toby, 2);
+		Assert.True(a.runAvalanche && Audio(a).isPlaying && Shaking(cam));
 		Run(2.5f);
 		Assert.Equal(3, a.avalancheSpeed);
-		At(t, 0);
-		At(t, 2);
-		Assert.Single(Au(a).played);
-		At(t, 6);
+		At(toby, 0);
+		At(toby, 2);
+		Assert.Single(Audio(a).played);
+		At(toby, 6);
 		Assert.True(bg.fade && bg.isVisible);
 		Run(1.4f);
 		Assert.True(a.runAvalanche);
 		Run(0.2f);
-		Assert.False(a.runAvalanche || Au(a).isPlaying);
+		Assert.False(a.runAvalanche || Audio(a).isPlaying);
 		float x = a.transform.position.x;
 		Run(1.6f);
 		Assert.Equal(x, a.transform.position.x);
@@ -316,7 +316,7 @@ public class LevelEventTests : EngineTest
 		Assert.False(m.runAvalanche);
 		gate.OpenGate();
 		Run(1);
-		Assert.True(m.runAvalanche && Au(m).isPlaying);
+		Assert.True(m.runAvalanche && Audio(m).isPlaying);
 		Assert.InRange(m.transform.position.x, 0.9f, 1.1f);
 		NoErrors();
 	}
@@ -332,30 +332,30 @@ public class LevelEventTests : EngineTest
 		AudioClip[] clips = Clips(8);
 		EngineHost.Build(() =>
 		{
-			Lv();
+			Level();
 			f = cam.gameObject.AddComponent<Camera2DFollow>();
 			c = Scene.Add<L16_cartController>("vozik", 2);
 			rb = c.gameObject.AddComponent<Rigidbody2D>();
-			c.mainCamera = f; c.toby = t.gameObject; c.brakeForce = 5;
+			c.mainCamera = f; c.toby = toby.gameObject; c.brakeForce = 5;
 			c.stepOutPosition = Scene.Make("out", 20).transform;
 			c.wheel1 = w1 = Scene.Add<Rigidbody2D>("w1");
 			c.wheel2 = Scene.Add<Rigidbody2D>("w2");
 			c.sparks1 = sp = Scene.Add<ParticleEmitter>("s1");
 			c.sparks2 = Scene.Add<ParticleEmitter>("s2");
-			main = Au(c._mainAudioPlayer = Scene.Add<MainAudioPlayer>("mainAudio"));
+			main = Audio(c._mainAudioPlayer = Scene.Add<MainAudioPlayer>("mainAudio"));
 			c._mainAudioPlayer.audioClips = clips;
-			brake = Au(c._brakeSoundPlayer = Scene.Add<L16_brakeSoundPlayer>("brake"));
-			Z<L16_stepIntoChecker>("in", 1).mineCart = c;
-			Z<L16_IsBreakingAllowed>("brakeZone", 8).cartController = c;
-			L16_stepOutOfAtTheEnd e = Z<L16_stepOutOfAtTheEnd>("end", 12);
+			brake = Audio(c._brakeSoundPlayer = Scene.Add<L16_brakeSoundPlayer>("brake"));
+			Zone<L16_stepIntoChecker>("in", 1).mineCart = c;
+			Zone<L16_IsBreakingAllowed>("brakeZone", 8).cartController = c;
+			L16_stepOutOfAtTheEnd e = Zone<L16_stepOutOfAtTheEnd>("end", 12);
 			e.stepOutPosition = c.stepOutPosition; e.newPos = new Vector2(25, 0);
 		});
 		EngineHost.Press(KeyCode.RightArrow);
 		EngineHost.Step(5);
 		EngineHost.Release(KeyCode.RightArrow);
-		Assert.Equal(c.transform, t.transform.parent);
-		Near(new Vector3(-0.96f, 0, 0), t.transform.localPosition);
-		Assert.True(!t.enabled && t.GetComponent<Rigidbody2D>().isKinematic);
+		Assert.Equal(c.transform, toby.transform.parent);
+		Near(new Vector3(-0.96f, 0, 0), toby.transform.localPosition);
+		Assert.True(!toby.enabled && toby.GetComponent<Rigidbody2D>().isKinematic);
 		Assert.Equal(c.transform, f.target);
 		Assert.Equal(clips[6], main.played.Last());
 		rb.velocity = new Vector2(2, 0);
@@ -383,10 +383,10 @@ public class LevelEventTests : EngineTest
 		EngineHost.Step(2);
 		Scene.Tap(KeyCode.Space);
 		Assert.False(c.isPlayerInCart);
-		Assert.Null(t.transform.parent);
-		Near(new Vector3(25, 0, 0), t.transform.position);
-		Assert.True(t.enabled && !t.GetComponent<Rigidbody2D>().isKinematic);
-		Assert.Equal(t.transform.Find("cameraTobyFollowObject"), f.target);
+		Assert.Null(toby.transform.parent);
+		Near(new Vector3(25, 0, 0), toby.transform.position);
+		Assert.True(toby.enabled && !toby.GetComponent<Rigidbody2D>().isKinematic);
+		Assert.Equal(toby.transform.Find("cameraTobyFollowObject"), f.target);
 		Assert.Equal(clips[7], main.played.Last());
 		NoErrors();
 	}
@@ -397,31 +397,31 @@ public class LevelEventTests : EngineTest
 		AudioSource rail = null, bell = null;
 		EngineHost.Build(() =>
 		{
-			Lv();
-			L16_StepOutOfTheCartTrigger o = Z<L16_StepOutOfTheCartTrigger>("exitZone", 5);
+			Level();
+			L16_StepOutOfTheCartTrigger o = Zone<L16_StepOutOfTheCartTrigger>("exitZone", 5);
 			o.delay = 1; o.messageToSend = "PlaySound";
-			(bell = Au(Scene.Add<L16_brakeSoundPlayer>("bell"))).volume = 0;
+			(bell = Audio(Scene.Add<L16_brakeSoundPlayer>("bell"))).volume = 0;
 			o.objectToSendMessage = bell.gameObject;
 			L16_audioVolumeDistanceMineCart v = Scene.Add<L16_audioVolumeDistanceMineCart>("rail", 2, 10);
-			rail = Au(v);
-			v.toby = t.gameObject;
+			rail = Audio(v);
+			v.toby = toby.gameObject;
 			v.vozik = Scene.Make("vozik", 4.5f, 10);
 		});
-		At(t, 2, 8);
+		At(toby, 2, 8);
 		Assert.Equal(0.6f, rail.volume, 4);
-		At(t, 2, 10);
+		At(toby, 2, 10);
 		Assert.Equal(0.7f, rail.volume, 4);
-		At(t, 5);
+		At(toby, 5);
 		Run(0.9f);
 		Assert.Equal(0, bell.volume);
 		Run(0.2f);
 		Assert.Equal(1, bell.volume);
 		bell.volume = 0;
-		At(t, 0);
-		At(t, 5);
+		At(toby, 0);
+		At(toby, 5);
 		Run(1.5f);
 		Assert.Equal(0, bell.volume);
-		t.gameObject.SetActive(false);
+		toby.gameObject.SetActive(false);
 		EngineHost.Step();
 		Assert.Equal(0.5f, rail.volume, 4);
 		NoErrors();
@@ -436,35 +436,35 @@ public class LevelEventTests : EngineTest
 		SpriteRenderer dark = null;
 		EngineHost.Build(() =>
 		{
-			Lv();
+			Level();
 			e = Evil("evilToby", 6, 5).AddComponent<evilTobyController>();
 			e.hideEvilTobyAfterDelay = true; e.hideDelay = 3; e.animationName = "idle";
 			(e2 = Evil("evilToby2", 10, 5).AddComponent<evilTobyController>()).animationName = "";
-			evilTobyTakeCageNRunTrigger z = Z<evilTobyTakeCageNRunTrigger>("cageZone", 1);
-			z.evilToby = e.gameObject; z.toby = t.gameObject; z.tobySkeleton = t.skeleton;
+			evilTobyTakeCageNRunTrigger z = Zone<evilTobyTakeCageNRunTrigger>("cageZone", 1);
+			z.evilToby = e.gameObject; z.toby = toby.gameObject; z.tobySkeleton = toby.skeleton;
 			z.camShake = true; z.camShakeStrength = 0.1f; z.playSound = true; z.sound = boo;
-			za = Au(z);
-			evilTobyTurnBackTrigger b = Z<evilTobyTurnBackTrigger>("turnZone", 3);
-			ta = Au(b);
+			za = Audio(z);
+			evilTobyTurnBackTrigger b = Zone<evilTobyTurnBackTrigger>("turnZone", 3);
+			ta = Audio(b);
 			b.evilToby = e2.gameObject; b.scarySound = scary;
 			(dark = Scene.Add<SpriteRenderer>("dark")).gameObject.AddComponent<darkLayerFader>();
 			b.darkLayers = new[] { dark.gameObject };
 		});
 		EngineHost.Step();
 		Assert.True(e.anim.GetBool("idle"));
-		At(t, 1);
+		At(toby, 1);
 		Assert.True(e.anim.GetBool("takeCageNRun") && Shaking(cam));
 		Assert.Equal(new[] { boo }, za.played);
 		Run(0.8f);
 		Assert.False(e.moving);
 		Run(0.3f);
 		Assert.True(e.moving && e.transform.position.x > 6);
-		Assert.Equal(1.2f, t.maxSpeed);
-		Assert.True(t.skeleton.GetComponent<Animator>().GetBool("isRunning"));
+		Assert.Equal(1.2f, toby.maxSpeed);
+		Assert.True(toby.skeleton.GetComponent<Animator>().GetBool("isRunning"));
 		Run(2);
 		Assert.False(e.gameObject.activeSelf);
 
-		At(t, 3);
+		At(toby, 3);
 		Assert.True(e2.anim.GetBool("turnBack"));
 		Run(0.9f);
 		Assert.Empty(ta.played);
@@ -474,8 +474,8 @@ public class LevelEventTests : EngineTest
 		Assert.Equal(1, dark.color.a);
 		Run(0.5f);
 		Assert.InRange(dark.color.a, 0.4f, 0.8f);
-		At(t, 0);
-		At(t, 3);
+		At(toby, 0);
+		At(toby, 3);
 		Run(2);
 		Assert.Single(ta.played);
 		Assert.Equal(0, dark.color.a);
@@ -492,32 +492,32 @@ public class LevelEventTests : EngineTest
 		GameObject root = null;
 		EngineHost.Build(() =>
 		{
-			Lv();
+			Level();
 			GameObject eo = Evil("evilToby", 0, 20);
 			(e = eo.AddComponent<evilTobyController>()).animationName = "";
 			eo.AddComponent<BoxCollider2D>();
 			eo.AddComponent<CircleCollider2D>();
-			evilToby02_playPullLeverTrigger p = Z<evilToby02_playPullLeverTrigger>("leverZone", 2);
-			(la = Au(p)).clip = new AudioClip();
+			evilToby02_playPullLeverTrigger p = Zone<evilToby02_playPullLeverTrigger>("leverZone", 2);
+			(la = Audio(p)).clip = new AudioClip();
 			p.playSound = true; p.sound = boom; p.evilToby = eo; p.messagesDelay = 1;
-			p.fallingGroundAnimator = ground = An("fallingGround");
+			p.fallingGroundAnimator = ground = AddAnimator("fallingGround");
 			p.root = root = Scene.Make("root");
 			evilToby02_playPakaSound ps = Scene.Add<evilToby02_playPakaSound>("paka");
-			pa = Au(ps);
+			pa = Audio(ps);
 			ps.pakaSound = paka;
 			p.messagesToSend = new[] { "SetCameraSize", "PlayPakaSound" };
 			p.objectsToSendMessage = new[] { cam.gameObject, ps.gameObject };
 			p.values = new[] { 2f };
 			GameObject g = Scene.Make("grenadier", 0, 30);
-			thrower = An("skeleton", 0, 0, g.transform);
-			Z<L21_evilTobyGrenadeTrigger>("grenadeZone", -3).grenadeContr = g.AddComponent<EvilToby_grenadeThrowAnimContr>();
+			thrower = AddAnimator("skeleton", 0, 0, g.transform);
+			Zone<L21_evilTobyGrenadeTrigger>("grenadeZone", -3).grenadeContr = g.AddComponent<EvilToby_grenadeThrowAnimContr>();
 			GameObject l19 = Evil("evilToby19", 0, 40);
 			e19 = l19.GetComponentInChildren<Animator>();
 			l19.AddComponent<L19_evilTobyAnim>().animateMoving = true;
 		});
 		EngineHost.Step();
 		Assert.True(e19.GetBool("isLaserTurning"));
-		At(t, 2);
+		At(toby, 2);
 		Assert.True(e.anim.GetBool("pullLever"));
 		Assert.Equal(new[] { boom }, la.played);
 		Run(3.3f);
@@ -532,37 +532,37 @@ public class LevelEventTests : EngineTest
 		Assert.True(e.GetComponent<Rigidbody2D>().isKinematic);
 		Assert.Equal(2, cam.orthographicSize);
 		Assert.Equal(new[] { paka }, pa.played);
-		At(t, 0);
-		At(t, 2);
+		At(toby, 0);
+		At(toby, 2);
 		Run(5);
 		Assert.Equal(2, la.played.Count);
 		Assert.Single(pa.played);
 
-		At(t, -3);
+		At(toby, -3);
 		Assert.True(thrower.GetBool("throwingGrenades"));
-		At(t, -10);
+		At(toby, -10);
 		Assert.False(thrower.GetBool("throwingGrenades"));
 		NoErrors();
 	}
 
-	L21_CutsceneController Cut()
+	L21_CutsceneController Cutscene()
 	{
-		L21_CutsceneController c = Z<L21_CutsceneController>("cutsceneZone", 3);
-		Au(c);
+		L21_CutsceneController c = Zone<L21_CutsceneController>("cutsceneZone", 3);
+		Audio(c);
 		c._GMFading = gm.GetComponent<Fading>();
-		c.tobyController = t;
-		c.tobyTransform = t.transform;
-		c.towerAnim = An("tower");
-		c.kingAnim = An("king");
-		c.sawAnim = An("saw1");
-		c.sawAnim2 = An("saw2");
-		c.tower = Au(c.towerAnim);
-		c.musicPlayer = Au(c.kingAnim);
+		c.tobyController = toby;
+		c.tobyTransform = toby.transform;
+		c.towerAnim = AddAnimator("tower");
+		c.kingAnim = AddAnimator("king");
+		c.sawAnim = AddAnimator("saw1");
+		c.sawAnim2 = AddAnimator("saw2");
+		c.tower = Audio(c.towerAnim);
+		c.musicPlayer = Audio(c.kingAnim);
 		c.controls = Scene.Make("controls");
 		c.cameraFollow = cam.gameObject.AddComponent<Camera2DFollow>();
 		c.camSizer = cam.GetComponent<cameraSizer>();
 		c.cutsceneCamFollowTarget = Scene.Make("cutTarget", 0, 5).transform;
-		c.normalCamFollowTarget = t.transform.Find("cameraTobyFollowObject");
+		c.normalCamFollowTarget = toby.transform.Find("cameraTobyFollowObject");
 		c.evilTobys = new[] { Scene.Make("evil1"), Scene.Make("evil2") };
 		c.tobyPos1 = Scene.Make("pos1", 10).transform;
 		c.tobyPos2 = Scene.Make("pos2", 12).transform;
@@ -573,10 +573,10 @@ public class LevelEventTests : EngineTest
 		c.evilTobyEndGood = Off("goodEnd");
 		c.towerDustParticles = Scene.Make("dust");
 		c.towerSmokeParticles = Scene.Make("smoke");
-		Au(c._mainAudioPlayer = Scene.Add<MainAudioPlayer>("mainAudio"));
+		Audio(c._mainAudioPlayer = Scene.Add<MainAudioPlayer>("mainAudio"));
 		c._mainAudioPlayer.audioClips = Clips(8);
 		(c.sawController = Scene.Add<L21_sawController>("sawRig", 0, 20)).sawNumber = 1;
-		An("L21_saw", 0, 0, c.sawController.transform);
+		AddAnimator("L21_saw", 0, 0, c.sawController.transform);
 		return c;
 	}
 
@@ -589,9 +589,9 @@ public class LevelEventTests : EngineTest
 		Transform saw = null;
 		EngineHost.Build(() =>
 		{
-			Lv();
-			c = Cut();
-			tw = Z<L21_towerController>("towerBody", 0, 10);
+			Level();
+			c = Cutscene();
+			tw = Zone<L21_towerController>("towerBody", 0, 10);
 			tw.particleSmoke = Scene.Add<ParticleSystem>("smokeFx");
 			tw.particleDust = Scene.Add<ParticleSystem>("dustFx");
 			tw.bodyAnim = c.towerAnim; tw.kingAnimator = c.kingAnim; tw.cutSceneControl = c;
@@ -612,8 +612,8 @@ public class LevelEventTests : EngineTest
 		Run(2.6f);
 		Assert.False(left.activeSelf || c.isCutsceneTriggerActive);
 		Assert.True(right.activeSelf && c.evilTobys[0].activeSelf);
-		At(t, 3);
-		Assert.True(t.enabled);
+		At(toby, 3);
+		Assert.True(toby.enabled);
 		Run(8);
 		At(saw, 0, 10);
 		Assert.Equal(0, tw.towerLives);
@@ -621,22 +621,22 @@ public class LevelEventTests : EngineTest
 		Assert.False(c.evilTobys[0].activeSelf || c.evilTobys[1].activeSelf);
 		Assert.True(c.isCutsceneTriggerActive);
 
-		At(t, 0);
-		At(t, 3);
-		Assert.False(c.isCutsceneTriggerActive || t.enabled || c.controls.activeSelf);
+		At(toby, 0);
+		At(toby, 3);
+		Assert.False(c.isCutsceneTriggerActive || toby.enabled || c.controls.activeSelf);
 		Run(1.3f);
 		Assert.Equal(1, c._GMFading.alpha);
-		Near(new Vector3(10, 0, 0), t.transform.position);
+		Near(new Vector3(10, 0, 0), toby.transform.position);
 		Assert.True(c.invisibleWalls.activeSelf && c.kingAnim.GetBool("kingCrownIdle"));
 		Assert.Equal(2, cam.orthographicSize);
-		At(t, 3);
+		At(toby, 3);
 		Run(3);
 		Assert.Equal(0, c._GMFading.alpha);
 		Assert.Equal(c.cutsceneCamFollowTarget, c.cameraFollow.target);
 		Run(15);
-		Assert.False(t.enabled);
+		Assert.False(toby.enabled);
 		Run(1);
-		Assert.True(t.enabled && c.controls.activeSelf && c.hintRingCrown.activeSelf && c.hintRingLever.activeSelf);
+		Assert.True(toby.enabled && c.controls.activeSelf && c.hintRingCrown.activeSelf && c.hintRingLever.activeSelf);
 		Assert.Equal(c.normalCamFollowTarget, c.cameraFollow.target);
 		Assert.Equal(3, cam.orthographicSize);
 		Assert.Equal(1, Logged("run first cutscene"));
@@ -665,11 +665,11 @@ public class LevelEventTests : EngineTest
 		PlayerPrefs.SetInt("changePositionAfterLoad", 1);
 		EngineHost.Build(() =>
 		{
-			Lv();
-			c = Cut();
-			(cr = Z<L21_crownController>("crown", 2, 5)).gameObject.AddComponent<SpriteRenderer>();
+			Level();
+			c = Cutscene();
+			(cr = Zone<L21_crownController>("crown", 2, 5)).gameObject.AddComponent<SpriteRenderer>();
 			cr.cutsceneController = c; cr.tobysCrown = Off("tobysCrown"); cr.pakaHintRing = Scene.Make("pakaRing");
-			Au(pk = cr.pakaController = Z<paka03Controller>("paka", -2, 5));
+			Audio(pk = cr.pakaController = Zone<paka03Controller>("paka", -2, 5));
 			pk.paka_paka = pk.paka_svetlo = Scene.Make("handle");
 			pk.paka_svetloPosA = pk.paka_svetloPosB = Scene.Make("light");
 			pk.objectToControl = c.gameObject; pk.messageToSend = "RunThirdCutscene"; pk.isPakaActive = true;
@@ -678,7 +678,7 @@ public class LevelEventTests : EngineTest
 			Scene.Add<L21_prefsDeletePos>("prefs");
 		});
 		Assert.Equal(0, PlayerPrefs.GetInt("changePositionAfterLoad"));
-		At(t, crown ? 2 : -2, 5);
+		At(toby, crown ? 2 : -2, 5);
 		Scene.Tap(KeyCode.E);
 		if (crown) Scene.Tap(KeyCode.E);
 		Assert.Equal(crown, cr.tobysCrown.activeSelf);
@@ -687,16 +687,16 @@ public class LevelEventTests : EngineTest
 		Assert.Equal(crown, c.towerDustParticles.activeSelf);
 		if (crown)
 		{
-			At(t, -2, 5);
+			At(toby, -2, 5);
 			Scene.Tap(KeyCode.E);
 		}
 		Run(crown ? 1.6f : 0.7f);
-		Assert.False(t.enabled);
-		Near(new Vector3(12, 0, 0), t.transform.position);
+		Assert.False(toby.enabled);
+		Near(new Vector3(12, 0, 0), toby.transform.position);
 		Run(21);
 		Assert.Equal(crown, c.evilTobyEnd.activeSelf);
 		Assert.Equal(!crown, c.evilTobyEndGood.activeSelf);
-		Assert.Equal(crown, c.kingAnim.GetBool("kingLaughs") && t.skeleton.GetComponent<Animator>().GetBool("idleCrown"));
+		Assert.Equal(crown, c.kingAnim.GetBool("kingLaughs") && toby.skeleton.GetComponent<Animator>().GetBool("idleCrown"));
 		Assert.Equal(!crown, c.kingAnim.GetBool("sawDeath") && c.sawController.gameObject.GetComponentInChildren<Animator>().GetBool("attack02"));
 		foreach (evilTobyController e in crown ? evil : good)
 		{
@@ -724,26 +724,26 @@ public class LevelEventTests : EngineTest
 		AudioClip[] creaks = Clips(2);
 		EngineHost.Build(() =>
 		{
-			Lv();
+			Level();
 			(pear = Scene.Add<Rigidbody2D>("pear", 1)).isKinematic = true;
 			GameObject stem = Scene.Zone(Scene.Make("stem", 0, 0, pear.transform));
-			(pa = Au(stem.AddComponent<ANIM_hruska>())).clip = new AudioClip();
+			(pa = Audio(stem.AddComponent<ANIM_hruska>())).clip = new AudioClip();
 			L01_hintRingShowDelay hd = stem.AddComponent<L01_hintRingShowDelay>();
 			hd.timer = 2; hd.hintRing = ring = Off("ring");
-			AnimTrigger a = Z<AnimTrigger>("animZone", 2);
-			aa = Au(a);
+			AnimTrigger a = Zone<AnimTrigger>("animZone", 2);
+			aa = Audio(a);
 			a.playSound = true;
-			a.anim = door = An("door");
+			a.anim = door = AddAnimator("door");
 			a.delay = 0.5f; a._float = "f"; a.floatValue = 2; a._int = ""; a._bool = "open"; a.boolValue = true; a._trigger = "creak";
 			a.camShake = true; a.camShakeStrength = 0.1f; a.shakeDelay = 1;
 			(a.evilToby = e = Evil("evil", 0, 30).AddComponent<evilTobyController>()).animationName = "";
-			(lamp = Z<Animator>("lamp", 3)).gameObject.AddComponent<L04_LightTouch>();
-			L06_woodCreaking wc = Z<L06_woodCreaking>("plank", 4);
-			wa = Au(wc);
+			(lamp = Zone<Animator>("lamp", 3)).gameObject.AddComponent<L04_LightTouch>();
+			L06_woodCreaking wc = Zone<L06_woodCreaking>("plank", 4);
+			wa = Audio(wc);
 			wc.sounds = creaks;
-			(arrow = Z("arrow", 5)).AddComponent<hintArrowHide>();
-			Z<L01_setObjectInactiveTrigger>("hideZone", 6).objectToSetInactive = bush = Scene.Make("bush");
-			ring2 = Z("hintRing", 7);
+			(arrow = Zone("arrow", 5)).AddComponent<hintArrowHide>();
+			Zone<L01_setObjectInactiveTrigger>("hideZone", 6).objectToSetInactive = bush = Scene.Make("bush");
+			ring2 = Zone("hintRing", 7);
 			ring2.AddComponent<hintRingHide>().destroyOnComeCloser = true;
 		});
 		EngineHost.Press(KeyCode.RightArrow);
@@ -769,10 +769,10 @@ public class LevelEventTests : EngineTest
 
 	AnimTrigger Trig(string n, float x, bool audio = true)
 	{
-		AnimTrigger a = Z<AnimTrigger>(n, x);
-		if (audio) Au(a);
+		AnimTrigger a = Zone<AnimTrigger>(n, x);
+		if (audio) Audio(a);
 		a.playSound = true;
-		a.anim = An(n + "Anim");
+		a.anim = AddAnimator(n + "Anim");
 		a._float = a._int = a._bool = "";
 		a._trigger = "go";
 		return a;
@@ -789,14 +789,14 @@ public class LevelEventTests : EngineTest
 		Test_mathfSin bob = null;
 		EngineHost.Build(() =>
 		{
-			Lv();
+			Level();
 			once = Trig("once", 2);
 			(again = Trig("again", 4)).oneUseOnly = false;
 			(mute = Trig("mute", 10)).playSound = false;
 			bare = Trig("bare", 12, false);
-			Au(wc = Z<L06_woodCreaking>("plank", 6));
+			Audio(wc = Zone<L06_woodCreaking>("plank", 6));
 			wc.sounds = Clips(1);
-			rh = Z<hintRingHide>("ring", 8);
+			rh = Zone<hintRingHide>("ring", 8);
 			w = Scene.Add<L01_wheel>("wheel");
 			back = Scene.Add<L01_wheel>("wheel2");
 			w.stopDelay = back.stopDelay = 1;
@@ -807,26 +807,26 @@ public class LevelEventTests : EngineTest
 		});
 		for (int i = 0; i < 3; i++)
 		{
-			At(t, 2);
-			At(t, 4);
-			At(t, 0);
+			At(toby, 2);
+			At(toby, 4);
+			At(toby, 0);
 		}
-		Assert.Single(Au(once).played);
-		Assert.Equal(3, Au(again).played.Count);
+		Assert.Single(Audio(once).played);
+		Assert.Equal(3, Audio(again).played.Count);
 		Assert.True(once.anim.GetBool("go") && again.anim.GetBool("go"));
-		At(t, 10);
-		At(t, 12);
-		Assert.Empty(Au(mute).played);
+		At(toby, 10);
+		At(toby, 12);
+		Assert.Empty(Audio(mute).played);
 		Assert.True(mute.anim.GetBool("go") && bare.anim.GetBool("go"));
 
 		wc.SendMessage("PlaySoundOff");
-		At(t, 6);
-		At(t, 0);
-		Assert.Empty(Au(wc).played);
+		At(toby, 6);
+		At(toby, 0);
+		Assert.Empty(Audio(wc).played);
 		wc.SendMessage("PlaySoundOn");
-		At(t, 6);
-		Assert.Single(Au(wc).played);
-		At(t, 8);
+		At(toby, 6);
+		Assert.Single(Audio(wc).played);
+		At(toby, 8);
 		Assert.True(rh != null);
 		rh.SendMessage("HideHintRing");
 		EngineHost.Step();
@@ -851,28 +851,28 @@ public class LevelEventTests : EngineTest
 		AudioSource music = null, drama = null, birds = null, river = null;
 		EngineHost.Build(() =>
 		{
-			Lv();
-			AudioDramaticFader d = Z<AudioDramaticFader>("dramaZone", 2);
+			Level();
+			AudioDramaticFader d = Zone<AudioDramaticFader>("dramaZone", 2);
 			(d.musicAudio = music = Scene.Add<AudioSource>("music")).volume = 0.8f;
 			(d.dramaticAudio = drama = Scene.Add<AudioSource>("drama")).volume = 0;
 			d.targetDramaticVolume = 1; d.fadeSpeed = 1; d.delayReturn = 2; d.camShake = true; d.camShakeStrength = 0.1f;
-			Trigger_Audio ta = Z<Trigger_Audio>("birds", 4);
-			birds = Au(ta);
+			Trigger_Audio ta = Zone<Trigger_Audio>("birds", 4);
+			birds = Audio(ta);
 			ta.playOnce = true;
 			AudioVolumeDistanceControll r = Scene.Add<AudioVolumeDistanceControll>("river", 7);
-			river = Au(r);
+			river = Audio(r);
 			r.maxVolume = 1;
 		});
 		EngineHost.Step();
 		Assert.Equal(1 - 7 / 15f, river.volume, 4);
-		At(t, 2);
+		At(toby, 2);
 		Assert.True(drama.isPlaying && Shaking(cam));
 		Run(1);
 		Assert.Equal(0, music.volume);
 		Assert.Equal(1, drama.volume, 2);
 		Assert.Equal(1 - 5 / 15f, river.volume, 4);
-		At(t, 0);
-		At(t, 2);
+		At(toby, 0);
+		At(toby, 2);
 		Assert.Single(drama.played);
 		Run(3);
 		Assert.InRange(music.volume, 0.3f, 0.5f);
@@ -880,11 +880,11 @@ public class LevelEventTests : EngineTest
 		Run(3);
 		Assert.Equal(0.8f, music.volume);
 		Assert.Equal(0, drama.volume);
-		At(t, 4);
-		At(t, 0);
-		At(t, 4);
+		At(toby, 4);
+		At(toby, 0);
+		At(toby, 4);
 		Assert.Single(birds.played);
-		At(t, 6);
+		At(toby, 6);
 		Assert.Equal(1, river.volume);
 		NoErrors();
 	}
@@ -901,13 +901,13 @@ public class LevelEventTests : EngineTest
 		{
 			BoxMoveAudio b = Scene.Add<BoxMoveAudio>("box");
 			(box = b.gameObject.AddComponent<Rigidbody2D>()).isKinematic = true;
-			ba = Au(b);
+			ba = Audio(b);
 			b.maxVol = 0.6f; b.addToVolume = 0.1f; b.controlPitchToo = true;
 			L18_beranidloSoundPlayer r = Scene.Add<L18_beranidloSoundPlayer>("ram", 0, 10);
 			(ram = r.gameObject.AddComponent<Rigidbody2D>()).isKinematic = true;
-			ma = Au(r._mainAudioPlayer = Scene.Add<MainAudioPlayer>("mainAudio"));
+			ma = Audio(r._mainAudioPlayer = Scene.Add<MainAudioPlayer>("mainAudio"));
 			r._mainAudioPlayer.audioClips = clips;
-			sa = Au(Z<L20_splashSoundPlayer>("water", 0, 20));
+			sa = Audio(Zone<L20_splashSoundPlayer>("water", 0, 20));
 			barrel = Scene.Add<BoxCollider2D>("barrel", 0, 30);
 			crate = Scene.Add<BoxCollider2D>("crate", 5, 30);
 			ui = Scene.Add<UI_SoundEffectsSwitcher>("options");
@@ -952,8 +952,8 @@ public class LevelEventTests : EngineTest
 		GameObject cage = Scene.Make("cage" + n, x);
 		Scene.Add<ParticleSystem>("particle_rescue", 0, 0, cage.transform);
 		SaveCreature s = Scene.Zone(Scene.Make("creature", 0, 0, Scene.Make("holder", 0, 0, cage.transform).transform)).AddComponent<SaveCreature>();
-		An("body", 0, 0, s.transform);
-		Au(s);
+		AddAnimator("body", 0, 0, s.transform);
+		Audio(s);
 		s.creatureNumber = n;
 		s.destroyDelay = 1;
 		return s;
@@ -977,13 +977,13 @@ public class LevelEventTests : EngineTest
 		PlayerPrefs.SetInt("creature4", 1);
 		EngineHost.Build(() =>
 		{
-			Lv();
+			Level();
 			s = Creature(2, 2);
 			g = Gui();
 		});
 		EngineHost.Step();
 		Assert.False(g.panel.activeSelf);
-		At(t, 2);
+		At(toby, 2);
 		Assert.True(s.gameObject.GetComponentInChildren<Animator>().GetBool("rescue"));
 		Assert.Equal(1, PlayerPrefs.GetInt("creature2"));
 		Assert.Equal("2", g.savedCreaturesText.text);
@@ -991,7 +991,7 @@ public class LevelEventTests : EngineTest
 		s.SendMessage("PlayParticles");
 		Assert.True(s.transform.parent.parent.Find("particle_rescue").GetComponent<ParticleSystem>().isPlaying);
 		Run(0.6f);
-		Assert.Single(Au(s).played);
+		Assert.Single(Audio(s).played);
 		Run(0.5f);
 		Assert.True(s == null);
 		Run(1.8f);
@@ -1008,7 +1008,7 @@ public class LevelEventTests : EngineTest
 		GUI_SavedCreatures g = null;
 		EngineHost.AddScene("Level05", () =>
 		{
-			Lv();
+			Level();
 			g = Gui();
 			a = Creature(1, 2);
 			b = Creature(3, 4);
@@ -1016,12 +1016,12 @@ public class LevelEventTests : EngineTest
 		Application.LoadLevel("Level05");
 		EngineHost.Step(2);
 		Assert.True(a.gameObject.activeSelf && b.gameObject.activeSelf);
-		At(t, 2);
+		At(toby, 2);
 		Application.LoadLevel("Level05");
 		EngineHost.Step(2);
 		Assert.False(a.gameObject.activeSelf);
 		Assert.True(b.gameObject.activeSelf);
-		At(t, 4);
+		At(toby, 4);
 		Assert.Equal("2", g.savedCreaturesText.text);
 		NoErrors();
 	}
@@ -1036,9 +1036,9 @@ public class LevelEventTests : EngineTest
 		TriggerAchievement a = null;
 		EngineHost.Build(() =>
 		{
-			Lv();
+			Level();
 			Scene.Add<GamecenterController>("GamecenterController");
-			a = Z<TriggerAchievement>("achievement", 2);
+			a = Zone<TriggerAchievement>("achievement", 2);
 			a.achievementIDIos = "ios1"; a.achievementIDAndroid = "and1";
 			TheEndCredits c = Scene.Add<TheEndCredits>("creditsEvil");
 			c.goBackToMenuAfterDelay = true; c.delay = 1;
@@ -1046,7 +1046,7 @@ public class LevelEventTests : EngineTest
 			Scene.Add<TheEndCredits>("about").aboutScreen = true;
 		});
 		EngineHost.Step();
-		At(t, 2);
+		At(toby, 2);
 		Assert.Equal(ids, string.Join(" ", EngineHost.Achievements));
 		Assert.True(a == null);
 		Run(1);
@@ -1070,17 +1070,17 @@ public class LevelEventTests : EngineTest
 			ls.AddComponent<LS_NewLevelLoader>().nextLevelName = "Level05";
 			tile = Scene.Add<LS_bgMover>("LS_0", -4, 0, l.bg.transform).transform;
 			tile.gameObject.AddComponent<BoxCollider2D>();
-			Z<LS_bgTrigger>("edge", -6).gameObject.AddComponent<LS_testTrigger>();
+			Zone<LS_bgTrigger>("edge", -6).gameObject.AddComponent<LS_testTrigger>();
 		});
 		EngineHost.AddScene("Level05", () => { built++; Scene.Add<Debug_RestartScene_R>("debug"); });
 		EngineHost.Build(() =>
 		{
-			Lv();
-			Z<NextLevelCollider>("exit", 2).LevelToLoad = "LS_00-00";
+			Level();
+			Zone<NextLevelCollider>("exit", 2).LevelToLoad = "LS_00-00";
 			(music = Scene.Make("music")).AddComponent<DontDestroyOnLoad>();
 		});
 		music.SendMessage("DontDestroyOnLoadNextLevel");
-		At(t, 2);
+		At(toby, 2);
 		Assert.Equal("LS_00-00", Application.loadedLevelName);
 		Assert.Null(GameObject.Find("toby"));
 		Run(1);

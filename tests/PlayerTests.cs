@@ -5,17 +5,17 @@ using Xunit;
 public class PlayerTests : EngineTest, IDisposable
 {
 	public void Dispose() { NoErrors(); }
-	PlayerControllerTouchLayer p;
-	Rigidbody2D Rb { get { return p.GetComponent<Rigidbody2D>(); } }
-	Animator An { get { return p.skeleton.GetComponent<Animator>(); } }
+	PlayerControllerTouchLayer toby;
+	Rigidbody2D TobyBody { get { return toby.GetComponent<Rigidbody2D>(); } }
+	Animator TobyAnimator { get { return toby.skeleton.GetComponent<Animator>(); } }
 
-	void Lv(Action more = null)
+	void Level(Action more = null)
 	{
-		EngineHost.Build(() => { p = Scene.Level(); if (more != null) more(); });
+		EngineHost.Build(() => { toby = Scene.Level(); if (more != null) more(); });
 		EngineHost.Step(3);
 	}
-	void At(float x, float y) { p.transform.position = new Vector3(x, y, 0); Rb.velocity = Vector2.zero; }
-	float Jump(KeyCode k = KeyCode.UpArrow) { Scene.Tap(k); float v = Rb.velocity.y; Rb.velocity = Vector2.zero; return v; }
+	void At(float x, float y) { toby.transform.position = new Vector3(x, y, 0); TobyBody.velocity = Vector2.zero; }
+	float Jump(KeyCode k = KeyCode.UpArrow) { Scene.Tap(k); float v = TobyBody.velocity.y; TobyBody.velocity = Vector2.zero; return v; }
 	// The speed one step moves it at (ground friction slows the velocity read after the step).
 	static float Speed(Component c) { float x = c.transform.position.x; EngineHost.Step(); return (c.transform.position.x - x) / EngineHost.FrameTime; }
 	static T Zone<T>(string n, float x, float w = 1) where T : Component { return Scene.Zone(Scene.Make(n, x), w).AddComponent<T>(); }
@@ -23,33 +23,33 @@ public class PlayerTests : EngineTest, IDisposable
 	[Fact]
 	public void ArrowsWalkAndTurnTobyAndUpJumpsWithALandingDip()
 	{
-		Lv();
-		p.MoveRight();
+		Level();
+		toby.MoveRight();
 		EngineHost.Step(5);
-		Assert.Equal(1f, Speed(p), 3);
-		p.MoveStop();
+		Assert.Equal(1f, Speed(toby), 3);
+		toby.MoveStop();
 		At(0, 0);
 		Scene.Hold(KeyCode.LeftArrow, 25);
-		Assert.True(p.transform.position.x < -0.4f);
-		Assert.Equal(-1f, p.transform.localScale.x);
-		Assert.False(p.facingRight);
+		Assert.True(toby.transform.position.x < -0.4f);
+		Assert.Equal(-1f, toby.transform.localScale.x);
+		Assert.False(toby.facingRight);
 		EngineHost.Step();
-		Assert.Equal(0f, Rb.velocity.x);
+		Assert.Equal(0f, TobyBody.velocity.x);
 		EngineHost.Press(KeyCode.RightArrow);
 		EngineHost.Step(2);
-		Assert.Equal(1f, Speed(p), 3);
-		Assert.True(p.facingRight);
+		Assert.Equal(1f, Speed(toby), 3);
+		Assert.True(toby.facingRight);
 		EngineHost.Release(KeyCode.RightArrow);
 		Scene.Tap(KeyCode.UpArrow);
-		Assert.Equal(6f, Rb.velocity.y, 3);
-		Assert.True(An.GetBool("Jump"));
-		Assert.Single(p.GetComponent<AudioSource>().played, p.jumpAudio);
+		Assert.Equal(6f, TobyBody.velocity.y, 3);
+		Assert.True(TobyAnimator.GetBool("Jump"));
+		Assert.Single(toby.GetComponent<AudioSource>().played, toby.jumpAudio);
 		EngineHost.Step();
-		Assert.False(p.grounded);
-		Transform t = p.transform.Find("cameraTobyFollowObject");
+		Assert.False(toby.grounded);
+		Transform t = toby.transform.Find("cameraTobyFollowObject");
 		At(0, 0);
 		EngineHost.Step();
-		Assert.True(p.grounded && An.GetBool("dopadNaZem"));
+		Assert.True(toby.grounded && TobyAnimator.GetBool("dopadNaZem"));
 		Assert.True(t.localPosition.y < -5.9f);
 		EngineHost.Run(3);
 		Assert.Equal(1f, t.localPosition.y, 1);
@@ -58,7 +58,7 @@ public class PlayerTests : EngineTest, IDisposable
 	[Fact]
 	public void AJumpNeedsTheCooldownAndTheGroundOrTheLedgeGrace()
 	{
-		Lv();
+		Level();
 		Assert.True(Jump() > 0);
 		At(0, 0);
 		EngineHost.Run(0.3f);
@@ -79,23 +79,23 @@ public class PlayerTests : EngineTest, IDisposable
 	public void NothingMovesWhileInputIsLockedOrTobyIsDead()
 	{
 		TipMgr tip = null;
-		Lv(() => (tip = Scene.Add<TipMgr>("tip")).m_breakground = Scene.Make("tipBG", 0, 0, tip.transform));
+		Level(() => (tip = Scene.Add<TipMgr>("tip")).m_breakground = Scene.Make("tipBG", 0, 0, tip.transform));
 		tip.ShowPanel();
 		EngineHost.Run(0.3f);
-		float bored = p.boredTimer;
+		float bored = toby.boredTimer;
 		Scene.Hold(KeyCode.LeftArrow, 10);
 		Assert.Equal(0f, Jump());
-		Assert.Equal(0f, p.transform.position.x);
-		Assert.Equal(bored, p.boredTimer);
+		Assert.Equal(0f, toby.transform.position.x);
+		Assert.Equal(bored, toby.boredTimer);
 		tip.HidePanel(false);
 		EngineHost.Run(0.3f);
-		p.isDeath = true;
+		toby.isDeath = true;
 		Scene.Hold(KeyCode.LeftArrow, 10);
 		Assert.Equal(0f, Jump());
 		Assert.Equal(0f, Jump(KeyCode.JoystickButton0));
-		Assert.Equal(0f, p.transform.position.x);
-		Assert.True(An.GetBool("isDead"));
-		p.isDeath = false;
+		Assert.Equal(0f, toby.transform.position.x);
+		Assert.True(TobyAnimator.GetBool("isDead"));
+		toby.isDeath = false;
 		Assert.True(Jump(KeyCode.JoystickButton0) > 0);
 	}
 
@@ -103,38 +103,38 @@ public class PlayerTests : EngineTest, IDisposable
 	public void WithoutTouchControlTheRewiredAxisMovesAndSpaceJumps()
 	{
 		_GAME_SETTINGS.touchControll = false;
-		Lv();
+		Level();
 		Scene.Hold(KeyCode.A, 10);
-		Assert.True(p.transform.position.x < -0.1f && !p.facingRight);
-		Assert.Equal(0f, Rb.velocity.x);
+		Assert.True(toby.transform.position.x < -0.1f && !toby.facingRight);
+		Assert.Equal(0f, TobyBody.velocity.x);
 		Assert.True(Jump(KeyCode.Space) > 0);
 		At(0, 0);
-		p.isOnSwingPlatform = true;
-		p.swingPlatformXvelocity = 0.5f;
-		Assert.Equal(0.5f, Speed(p), 3);
-		Assert.False(An.GetBool("isWalkAnimAllowed"));
+		toby.isOnSwingPlatform = true;
+		toby.swingPlatformXvelocity = 0.5f;
+		Assert.Equal(0.5f, Speed(toby), 3);
+		Assert.False(TobyAnimator.GetBool("isWalkAnimAllowed"));
 		EngineHost.Press(KeyCode.D);
-		Assert.Equal(1.5f, Speed(p), 3);
-		Assert.True(An.GetBool("isWalkAnimAllowed") && p.facingRight);
+		Assert.Equal(1.5f, Speed(toby), 3);
+		Assert.True(TobyAnimator.GetBool("isWalkAnimAllowed") && toby.facingRight);
 		EngineHost.Release(KeyCode.D);
-		p.isOnSwingPlatform = false;
-		p.autoRun = true;
-		Assert.Equal(1f, Speed(p), 3);
+		toby.isOnSwingPlatform = false;
+		toby.autoRun = true;
+		Assert.Equal(1f, Speed(toby), 3);
 	}
 
 	[Fact]
 	public void StandingStillGetsBoredAndUseWithNothingAroundPlaysOneEmptyUseClip()
 	{
-		Lv(() => p.EmptyUseClips = new[] { new AudioClip() });
-		AudioSource a = p.GetComponent<AudioSource>();
+		Level(() => toby.EmptyUseClips = new[] { new AudioClip() });
+		AudioSource a = toby.GetComponent<AudioSource>();
 		EngineHost.Run(9.8f);
-		Assert.False(An.GetBool("Bored"));
+		Assert.False(TobyAnimator.GetBool("Bored"));
 		EngineHost.Run(0.2f);
-		Assert.True(An.GetBool("Bored") && !An.GetBool("Bored2"));
+		Assert.True(TobyAnimator.GetBool("Bored") && !TobyAnimator.GetBool("Bored2"));
 		EngineHost.Run(15f);
-		Assert.True(An.GetBool("Bored2"));
+		Assert.True(TobyAnimator.GetBool("Bored2"));
 		Scene.Tap(KeyCode.E);
-		Assert.True(An.GetBool("emptyUse"));
+		Assert.True(TobyAnimator.GetBool("emptyUse"));
 		Assert.InRange(a.pitch, 0.9f, 1.05f);
 		Scene.Tap(KeyCode.E);
 		Assert.Single(a.played);
@@ -147,7 +147,7 @@ public class PlayerTests : EngineTest, IDisposable
 		_GAME_SETTINGS.isPlayerAroundAnyButton = false;
 		EngineHost.Press(KeyCode.RightArrow);
 		EngineHost.Step(2);
-		Assert.Equal(15f, p.boredTimer);
+		Assert.Equal(15f, toby.boredTimer);
 		Scene.Tap(KeyCode.E);
 		Assert.Equal(2, a.played.Count);
 	}
@@ -212,10 +212,10 @@ public class PlayerTests : EngineTest, IDisposable
 	{
 		cameraTobyPositioning f = null;
 		CamShakeTrigger sh = null;
-		Lv(() =>
+		Level(() =>
 		{
 			f = Scene.Add<cameraTobyPositioning>("camTarget");
-			f.toby = p.gameObject;
+			f.toby = toby.gameObject;
 			GameObject cam = GameObject.Find("Main Camera");
 			cam.GetComponent<cameraSizer>().sizeSpeed = 0.5f;
 			Zone<cameraSizerCollider>("zoom", 1.5f).cameraToChangeSize = cam;
@@ -226,14 +226,14 @@ public class PlayerTests : EngineTest, IDisposable
 			sh.camShakeDelay = 0.5f; sh.camShakeStrength = 0.5f; sh.camShakeDrag = 0.1f;
 		});
 		Camera c = Camera.main;
-		p.Flip();
+		toby.Flip();
 		EngineHost.Run(1);
 		Assert.Equal(3.5f, c.orthographicSize, 2);
 		Assert.Equal(new Vector3(-0.5f, 0.5f, 0), f.transform.position);
 		EngineHost.Press(KeyCode.RightArrow);
 		EngineHost.Run(1.5f);
 		Assert.Equal(2f, c.orthographicSize, 2);
-		Assert.Equal(p.transform.position.x + 0.5f, f.transform.position.x, 4);
+		Assert.Equal(toby.transform.position.x + 0.5f, f.transform.position.x, 4);
 		Assert.Equal(new Vector3(0, 0, 0), c.transform.position);
 		EngineHost.Run(1);
 		EngineHost.Release(KeyCode.RightArrow);
@@ -330,32 +330,32 @@ public class PlayerTests : EngineTest, IDisposable
 	public void WalkingRightTobyBoardsTheSwingRunsStopsAndIsStartled()
 	{
 		L00_tobyEndRunningTrigger go = null, stop = null;
-		Lv(() =>
+		Level(() =>
 		{
 			Zone<swingPlatformTobyAnimator>("swing", 1.5f);
 			go = Zone<L00_tobyEndRunningTrigger>("run", 3, 0.2f);
 			stop = Zone<L00_tobyEndRunningTrigger>("walk", 5, 0.2f);
-			go.toby = stop.toby = p.gameObject;
-			go.tobySkeleton = stop.tobySkeleton = p.skeleton;
+			go.toby = stop.toby = toby.gameObject;
+			go.tobySkeleton = stop.tobySkeleton = toby.skeleton;
 			go.startRunning = true;
 			Zone<Trigger_leknuti>("startle", 6.5f).delay = 0.1f;
 		});
 		EngineHost.Press(KeyCode.RightArrow);
 		EngineHost.Run(1);
-		Assert.True(p.isOnSwingPlatform);
+		Assert.True(toby.isOnSwingPlatform);
 		EngineHost.Run(1.8f);
-		Assert.False(p.isOnSwingPlatform);
-		Assert.Equal(1.2f, p.maxSpeed, 4);
-		Assert.True(An.GetBool("isRunning"));
+		Assert.False(toby.isOnSwingPlatform);
+		Assert.Equal(1.2f, toby.maxSpeed, 4);
+		Assert.True(TobyAnimator.GetBool("isRunning"));
 		EngineHost.Run(3);
-		Assert.Equal(1f, p.maxSpeed);
-		Assert.False(An.GetBool("isRunning"));
-		Assert.False(p.enabled);
-		Assert.True(An.GetBool("leknuti"));
-		Assert.True(Rb.velocity.x < -15 && Rb.velocity.y > 10);
-		Assert.Contains(p.jumpAudio, p.GetComponent<AudioSource>().played);
+		Assert.Equal(1f, toby.maxSpeed);
+		Assert.False(TobyAnimator.GetBool("isRunning"));
+		Assert.False(toby.enabled);
+		Assert.True(TobyAnimator.GetBool("leknuti"));
+		Assert.True(TobyBody.velocity.x < -15 && TobyBody.velocity.y > 10);
+		Assert.Contains(toby.jumpAudio, toby.GetComponent<AudioSource>().played);
 		EngineHost.Run(1.6f);
-		Assert.True(p.enabled);
+		Assert.True(toby.enabled);
 		Assert.Null(GameObject.Find("startle"));
 	}
 
@@ -366,20 +366,20 @@ public class PlayerTests : EngineTest, IDisposable
 		TobyWalkSoundPlayer w = null;
 		Trigger_leknuti k = null;
 		GameObject push = null, ceiling = null;
-		Lv(() =>
+		Level(() =>
 		{
-			h = Scene.Zone(Scene.Make("head", 0, 0.55f, p.transform), 0.5f, 0.2f).AddComponent<Toby_HeadSound>();
+			h = Scene.Zone(Scene.Make("head", 0, 0.55f, toby.transform), 0.5f, 0.2f).AddComponent<Toby_HeadSound>();
 			h.gameObject.AddComponent<AudioSource>();
-			h.tobyController = p;
+			h.tobyController = toby;
 			ceiling = Scene.Make("ceiling", 20, 0);
 			ceiling.AddComponent<BoxCollider2D>();
-			p.gameObject.AddComponent<Animator>();
-			Zone<isPushingCheck>("pushZone", -10).toby = p.gameObject;
+			toby.gameObject.AddComponent<Animator>();
+			Zone<isPushingCheck>("pushZone", -10).toby = toby.gameObject;
 			push = Scene.Make("isPushingCollider", -10, 0);
 			push.AddComponent<BoxCollider2D>();
-			w = p.skeleton.AddComponent<TobyWalkSoundPlayer>();
+			w = toby.skeleton.AddComponent<TobyWalkSoundPlayer>();
 			w.walkSounds = new[] { new AudioClip(), new AudioClip(), new AudioClip() };
-			p._GM.AddComponent<WindGenerator>();
+			toby._GM.AddComponent<WindGenerator>();
 			k = Zone<Trigger_leknuti>("startle", 30);
 			k.OneUseOnly = false;
 		});
@@ -394,28 +394,28 @@ public class PlayerTests : EngineTest, IDisposable
 		ceiling.transform.position = new Vector3(0, 6, 0);
 		EngineHost.Step(2);
 		Assert.True(ha.isPlaying);
-		Animator ta = p.GetComponent<Animator>();
+		Animator ta = toby.GetComponent<Animator>();
 		Assert.True(ta.GetBool("isPushing"));
 		push.transform.position = new Vector3(0, -20, 0);
 		EngineHost.Step(2);
 		Assert.False(ta.GetBool("isPushing"));
 		for (int i = 0; i < 30; i++) w.PlayWalkSound();
-		var ws = p.skeleton.GetComponent<AudioSource>().played;
+		var ws = toby.skeleton.GetComponent<AudioSource>().played;
 		Assert.Equal(30, ws.Count);
 		for (int i = 1; i < 30; i++) Assert.NotSame(ws[i - 1], ws[i]);
-		Assert.True(p.isOnSwingPlatform && An.GetBool("isWind"));
-		p._GM.GetComponent<WindGenerator>().enabled = false;
+		Assert.True(toby.isOnSwingPlatform && TobyAnimator.GetBool("isWind"));
+		toby._GM.GetComponent<WindGenerator>().enabled = false;
 		EngineHost.Step();
-		Assert.False(An.GetBool("isWind") || An.GetBool("isWalkAnimAllowed"));
-		p.Flip();
+		Assert.False(TobyAnimator.GetBool("isWind") || TobyAnimator.GetBool("isWalkAnimAllowed"));
+		toby.Flip();
 		for (int i = 0; i < 2; i++)
 		{
 			At(30, 0);
 			EngineHost.Step(2);
-			Assert.False(p.enabled);
-			Assert.True(Rb.velocity.x > 15);
+			Assert.False(toby.enabled);
+			Assert.True(TobyBody.velocity.x > 15);
 			EngineHost.Run(1.6f);
-			Assert.True(p.enabled && k);
+			Assert.True(toby.enabled && k);
 		}
 	}
 }

@@ -10,7 +10,7 @@ public class PuzzleTests : EngineTest
 	ControllType ct;
 	Door2Controller gate;
 
-	static GameObject Go(string n, float x = 0, float y = 0, Transform p = null) { return Scene.Make(n, x, y, p); }
+	static GameObject Make(string n, float x = 0, float y = 0, Transform p = null) { return Scene.Make(n, x, y, p); }
 	static T[] Each<T>(int k, Func<int, T> f) { return Enumerable.Range(0, k).Select(f).ToArray(); }
 	static void Set(object o, string f, object v) { o.GetType().GetField(f).SetValue(o, v); }
 	static void Tap(KeyCode k, int n = 1, int wait = 12) { for (int i = 0; i < n; i++) Scene.Tap(k, wait); }
@@ -28,10 +28,10 @@ public class PuzzleTests : EngineTest
 	{
 		toby = Scene.Level(x);
 		ct = toby._GM.GetComponent<ControllType>();
-		Go("touch").AddComponent<touchController>();
-		GameObject d = Go("gate", 10);
-		foreach (string n in new[] { "door", "posA" }) Go(n, 0, 0, d.transform);
-		Go("posB", 0, 2, d.transform);
+		Make("touch").AddComponent<touchController>();
+		GameObject d = Make("gate", 10);
+		foreach (string n in new[] { "door", "posA" }) Make(n, 0, 0, d.transform);
+		Make("posB", 0, 2, d.transform);
 		gate = d.AddComponent<Door2Controller>();
 		gate.particles = new ParticleSystem[0];
 	}
@@ -41,10 +41,10 @@ public class PuzzleTests : EngineTest
 		panel.AddComponent<AudioSource>();
 		L03_puzzle p = panel.AddComponent<L03_puzzle>();
 		p.toby = toby; p.puzzle = panel; p.controlledObject = gate.gameObject; p.messageToSend = "OpenDoor";
-		GameObject[] sh = Each(6, i => Go("shadow", 0, 0, panel.transform));
+		GameObject[] sh = Each(6, i => Make("shadow", 0, 0, panel.transform));
 		return Each(6, i =>
 		{
-			GameObject g = Go("button0" + (i + 1), i * 1.5f - 4, 0, panel.transform);
+			GameObject g = Make("button0" + (i + 1), i * 1.5f - 4, 0, panel.transform);
 			g.AddComponent<AudioSource>(); g.AddComponent<BoxCollider2D>();
 			L03_puzzleButton b = g.AddComponent<L03_puzzleButton>();
 			b.puzzleMainScript = p;
@@ -64,16 +64,16 @@ public class PuzzleTests : EngineTest
 		EngineHost.Build(() =>
 		{
 			Level(3);
-			panel = Go("Puzzle", 0, 3);
+			panel = Make("Puzzle", 0, 3);
 			L03_puzzleButton[] b = L03(panel);
-			GameObject g = Go("hint", 0, 0, panel.transform);
+			GameObject g = Make("hint", 0, 0, panel.transform);
 			g.AddComponent<AudioSource>();
 			h = g.AddComponent<L03_puzzleHintController>();
 			h._GM = ct; h.Puzzle = panel; h.toby = toby; h.buttons = b;
 			h.whiteHint = Scene.Add<SpriteRenderer>("white", 0, 0, g.transform).transform;
 			h.positions = b.Select(x => x.transform).ToArray();
 			panel.SetActive(false);
-			GameObject z = Scene.Zone(Go("zone", 3), 1, 2);
+			GameObject z = Scene.Zone(Make("zone", 3), 1, 2);
 			z.AddComponent<AudioSource>();
 			zone = z.AddComponent<puzzlePanelShowHide>();
 			zone.PlayerCollider = toby.GetComponent<BoxCollider2D>(); zone.puzzlePanel = panel; zone.toby = toby;
@@ -108,7 +108,7 @@ public class PuzzleTests : EngineTest
 	public void Level3ClicksKeepAtMostThreeDownAndAReloadedLevelCountsAfresh()
 	{
 		L03_puzzleButton[] b = null;
-		EngineHost.AddScene("Level03", () => { Level(); b = L03(Go("Puzzle", 0, 3)); });
+		EngineHost.AddScene("Level03", () => { Level(); b = L03(Make("Puzzle", 0, 3)); });
 		Application.LoadLevel("Level03");
 		EngineHost.Step(2);
 		foreach (int i in new[] { 0, 1, 3, 2 }) Click(b[i]);
@@ -133,12 +133,12 @@ public class PuzzleTests : EngineTest
 		EngineHost.Build(() =>
 		{
 			Level();
-			GameObject g = Go("puzzle", 0, 3);
+			GameObject g = Make("puzzle", 0, 3);
 			g.AddComponent<AudioSource>();
 			p = g.AddComponent<Level03_puzzle>();
 			p.puzzle = g.transform; p.toby = toby;
-			p.buttons = lit = Each(6, i => Go("lit", i, 0, g.transform));
-			p.buttonFrames = fr = Each(6, i => Go("frame", i, 0, g.transform));
+			p.buttons = lit = Each(6, i => Make("lit", i, 0, g.transform));
+			p.buttonFrames = fr = Each(6, i => Make("frame", i, 0, g.transform));
 			foreach (GameObject o in lit.Concat(fr.Skip(1))) o.SetActive(false);
 			toby.enabled = false;
 		});
@@ -176,22 +176,22 @@ public class PuzzleTests : EngineTest
 		EngineHost.Build(() =>
 		{
 			Level(3);
-			GameObject kg = Go("kybl");
+			GameObject kg = Make("kybl");
 			kg.AddComponent<AudioSource>();
 			k = kg.AddComponent<L04_kyblLanoController>();
-			k.posA = Go("a", 0, 0, kg.transform).transform; k.posB = Go("b", 0, -3, kg.transform).transform;
-			k.lano1 = Go("lano1", 0, 0, kg.transform).transform; k.door = gate;
-			k.lano2 = Go("lano2", 0, 0, kg.transform).AddComponent<Rigidbody2D>();
+			k.posA = Make("a", 0, 0, kg.transform).transform; k.posB = Make("b", 0, -3, kg.transform).transform;
+			k.lano1 = Make("lano1", 0, 0, kg.transform).transform; k.door = gate;
+			k.lano2 = Make("lano2", 0, 0, kg.transform).AddComponent<Rigidbody2D>();
 			k.lano2.isKinematic = true;
-			GameObject ng = Go("nadrz");
+			GameObject ng = Make("nadrz");
 			ng.AddComponent<AudioSource>();
 			n = ng.AddComponent<L04_nadrzController>();
-			n.lano = Go("lano", 0, 0, ng.transform).transform; n.mainLano = k; n.lanoKybl1 = k.lano2; n.numberOfPullsNeeded = 2;
+			n.lano = Make("lano", 0, 0, ng.transform).transform; n.mainLano = k; n.lanoKybl1 = k.lano2; n.numberOfPullsNeeded = 2;
 			n.waterParticle = water = Scene.Add<ParticleSystem>("water");
-			GameObject pg = Scene.Zone(Go("pump", 3), 2, 2);
+			GameObject pg = Scene.Zone(Make("pump", 3), 2, 2);
 			pg.AddComponent<AudioSource>(); pg.AddComponent<Animator>();
 			L04_cerpadloPaka c = pg.AddComponent<L04_cerpadloPaka>();
-			c.paka_paka = Go("handle", 0, 0, pg.transform);
+			c.paka_paka = Make("handle", 0, 0, pg.transform);
 			c.paka_svetlo = Scene.Add<SpriteRenderer>("light", 0, 0, pg.transform).gameObject;
 			c.waterParticles = water; c._GM = toby._GM; c.objectToControl = ng; c.messageToSend = "PullLever"; c.isPakaActive = true;
 		});
@@ -218,7 +218,7 @@ public class PuzzleTests : EngineTest
 		Door2Controller mini = null;
 		Func<float, L06_switch> sw = x =>
 		{
-			GameObject g = Scene.Zone(Go("switch", x), 1, 2);
+			GameObject g = Scene.Zone(Make("switch", x), 1, 2);
 			g.AddComponent<AudioSource>();
 			L06_switch s = g.AddComponent<L06_switch>();
 			s.button = Scene.Add<SpriteRenderer>("Button", 0, 0, g.transform);
@@ -230,18 +230,18 @@ public class PuzzleTests : EngineTest
 			Level();
 			mini = gate;
 			s1 = sw(0); s2 = sw(4);
-			GameObject cg = Go("ceiling");
+			GameObject cg = Make("ceiling");
 			ceil = cg.AddComponent<Animator>();
 			cg.AddComponent<L06_CeilingDoor>().miniPuzzle = mini;
-			GameObject lg = Scene.Zone(Go("lever", 8));
+			GameObject lg = Scene.Zone(Make("lever", 8));
 			lg.AddComponent<AudioSource>();
 			l = lg.AddComponent<L00_paka>();
-			l.paka_paka = Go("handle", 0, 0, lg.transform);
+			l.paka_paka = Make("handle", 0, 0, lg.transform);
 			l.objectToControl = new[] { cg }; l.messageToSend = new[] { "OpenDoor" };
-			t = Go("timing").AddComponent<L06_timingSwitchesController>();
+			t = Make("timing").AddComponent<L06_timingSwitchesController>();
 			t.switch1 = s1; t.switch2 = s2; t.ceilingDoorSwitch = l; t.ceilingDoor = cg.GetComponent<L06_CeilingDoor>();
 			t.doorLight1 = Scene.Add<SpriteRenderer>("l1"); t.doorLight2 = Scene.Add<SpriteRenderer>("l2");
-			t.lightCircle1 = Go("c1"); t.lightCircle2 = Go("c2"); t.colorOn = Green; t.colorOff = Red;
+			t.lightCircle1 = Make("c1"); t.lightCircle2 = Make("c2"); t.colorOn = Green; t.colorOff = Red;
 		});
 		EngineHost.Step(2);
 		Tap(KeyCode.E);
@@ -271,25 +271,25 @@ public class PuzzleTests : EngineTest
 
 	GameObject[] L06()
 	{
-		GameObject pz = Go("puzzle06", 0, 1.5f);
+		GameObject pz = Make("puzzle06", 0, 1.5f);
 		pz.AddComponent<AudioSource>();
 		p6 = pz.AddComponent<L06_puzzle>();
 		GameObject[] b = Each(24, i =>
 		{
-			GameObject g = Go((i + 1).ToString(), i % 6 - 2.5f, i / 6, pz.transform);
+			GameObject g = Make((i + 1).ToString(), i % 6 - 2.5f, i / 6, pz.transform);
 			g.AddComponent<SpriteRenderer>();
 			g.AddComponent<BoxCollider2D>().size = new Vector2(.8f, .8f);
 			g.AddComponent<L06_puzzleButton>().puzzleController = pz;
 			return g;
 		});
 		p6.buttons = b; p6.isButtonsPushed = new bool[24]; p6.isCoversOpened = new bool[6];
-		p6.covers = Each(7, i => Go("cover", 0, 0, pz.transform));
-		p6.gateToOpen = gate.gameObject; p6.toby = toby; p6.UIcontrols = Go("ui");
-		GameObject z = Scene.Zone(Go("panel"), 2, 2);
+		p6.covers = Each(7, i => Make("cover", 0, 0, pz.transform));
+		p6.gateToOpen = gate.gameObject; p6.toby = toby; p6.UIcontrols = Make("ui");
+		GameObject z = Scene.Zone(Make("panel"), 2, 2);
 		p6.miniPuzzlePanelTrigger = z.GetComponent<BoxCollider2D>();
 		sh = z.AddComponent<L18_puzzleShowController>();
 		sh.PuzzlePanel_L06 = p6; sh.toby = toby;
-		c6 = Go("cursor").AddComponent<L06_puzzleController>();
+		c6 = Make("cursor").AddComponent<L06_puzzleController>();
 		c6._GM = ct; c6.puzzle = sh; c6.whiteHint = Scene.Add<SpriteRenderer>("white").transform;
 		c6.buttons = b.Select(g => g.transform).ToArray();
 		p6.puzzleWhiteHintControl = c6;
@@ -324,7 +324,7 @@ public class PuzzleTests : EngineTest
 			b = L06();
 			pz = p6.gameObject;
 			pz.SetActive(false);
-			Scene.Zone(Go("panel06"), 2, 2).AddComponent<L06_puzzlePanel>().puzzle = pz;
+			Scene.Zone(Make("panel06"), 2, 2).AddComponent<L06_puzzlePanel>().puzzle = pz;
 		});
 		EngineHost.Run(1.1f);
 		Assert.True(sh.isPuzzleVisible);
@@ -354,11 +354,11 @@ public class PuzzleTests : EngineTest
 		GameObject[] fr = null, cv = null;
 		EngineHost.Build(() =>
 		{
-			GameObject g = Go("puzzle06");
+			GameObject g = Make("puzzle06");
 			Level06_puzzle p = g.AddComponent<Level06_puzzle>();
 			p.puzzle06 = g.transform;
-			p.covers = cv = Each(6, i => Go("cover", 0, 0, g.transform));
-			p.buttonFrames = fr = Each(26, i => Go("frame", 0, 0, g.transform));
+			p.covers = cv = Each(6, i => Make("cover", 0, 0, g.transform));
+			p.buttonFrames = fr = Each(26, i => Make("frame", 0, 0, g.transform));
 			foreach (GameObject f in fr) f.SetActive(false);
 		});
 		EngineHost.Step();
@@ -383,12 +383,12 @@ public class PuzzleTests : EngineTest
 
 	void L12()
 	{
-		GameObject s = Go("shower");
+		GameObject s = Make("shower");
 		s12 = s.AddComponent<L12_puzzleShower>();
-		s12.puzzle = Go("knobs", 0, 20).transform; s12.toby = toby; s12.UIControls = new[] { Go("ui") };
+		s12.puzzle = Make("knobs", 0, 20).transform; s12.toby = toby; s12.UIControls = new[] { Make("ui") };
 		s12.buttons = k12 = Each(2, i =>
 		{
-			GameObject g = Go("knob", i * 2, 3, s12.puzzle);
+			GameObject g = Make("knob", i * 2, 3, s12.puzzle);
 			g.AddComponent<Animator>(); g.AddComponent<AudioSource>(); g.AddComponent<SpriteRenderer>();
 			L12_puzzleButtonClick b = g.AddComponent<L12_puzzleButtonClick>();
 			b.PuzzlePanel = s12;
@@ -396,9 +396,9 @@ public class PuzzleTests : EngineTest
 		});
 		s12.wantedPositions = new[] { 1, 1 };
 		s12.objectsToSendMessage = new[] { gate.gameObject }; s12.messagesToSend = new[] { "OpenDoor" };
-		L12_puzzleMiniPanel m = Scene.Zone(Go("mini"), 2, 2).AddComponent<L12_puzzleMiniPanel>();
+		L12_puzzleMiniPanel m = Scene.Zone(Make("mini"), 2, 2).AddComponent<L12_puzzleMiniPanel>();
 		m._GM = toby._GM; m.objectToControl = s; m.messageToSend = "ShowPuzzlePanel";
-		c12 = Go("cursor").AddComponent<L12_puzzleController>();
+		c12 = Make("cursor").AddComponent<L12_puzzleController>();
 		c12._GM = ct; c12.PuzzlePanel = s12; c12.buttons = k12; c12.whiteHint = Scene.Add<SpriteRenderer>("white").transform;
 	}
 
@@ -447,8 +447,8 @@ public class PuzzleTests : EngineTest
 		EngineHost.Build(() =>
 		{
 			Scene.MainCamera();
-			p = Go("puzzles").AddComponent<PuzzlesControllerScript>();
-			p.bigPlant = Go("plant"); p.puzzle_Panel = Go("panel");
+			p = Make("puzzles").AddComponent<PuzzlesControllerScript>();
+			p.bigPlant = Make("plant"); p.puzzle_Panel = Make("panel");
 			foreach (GameObject g in new[] { p.bigPlant, p.puzzle_Panel }) g.AddComponent<SpriteRenderer>();
 			r = Each(8, i => Scene.Add<SpriteRenderer>("button" + (i + 1), i - 4, 2));
 			for (int i = 0; i < 8; i++) { r[i].gameObject.AddComponent<BoxCollider2D>(); Set(p, r[i].name, r[i].gameObject); }
@@ -477,26 +477,26 @@ public class PuzzleTests : EngineTest
 
 	void L15()
 	{
-		GameObject pz = Go("L15_puzzle", 0, 20);
+		GameObject pz = Make("L15_puzzle", 0, 20);
 		p15 = pz.AddComponent<L15_puzzle>();
 		p15.wheels = w15 = Each(2, i =>
 		{
-			GameObject g = Go("wheel", i * 2 - 2, 3, pz.transform);
+			GameObject g = Make("wheel", i * 2 - 2, 3, pz.transform);
 			g.AddComponent<AudioSource>(); g.AddComponent<BoxCollider2D>();
 			L15_puzzleKolecko w = g.AddComponent<L15_puzzleKolecko>();
 			w.puzzleController = p15;
 			return w;
 		});
-		p15.kolicky = Each(2, i => Go("kolicek", i, 1, pz.transform).AddComponent<L15_puzzleKolicek>());
+		p15.kolicky = Each(2, i => Make("kolicek", i, 1, pz.transform).AddComponent<L15_puzzleKolicek>());
 		p15.wantedPositions = new[] { 3, 2 };
-		GameObject sg = Go("slider", 2, 3, pz.transform);
+		GameObject sg = Make("slider", 2, 3, pz.transform);
 		sg.AddComponent<AudioSource>(); sg.AddComponent<BoxCollider2D>();
 		s15 = sg.AddComponent<L15_puzzlePosuvnik>();
 		s15.puzzleController = p15; s15.L15_puzzle = pz; s15.audioClips = new[] { new AudioClip() }; s15.toby = toby;
 		s15.objectsToSendMessage = new[] { gate.gameObject }; s15.messagesToSend = new[] { "OpenDoor" }; s15.values = new float[0];
-		sh15 = Scene.Zone(Go("shower"), 2, 2).AddComponent<L15_puzzleShower>();
+		sh15 = Scene.Zone(Make("shower"), 2, 2).AddComponent<L15_puzzleShower>();
 		sh15.puzzle = pz.transform; sh15.toby = toby; sh15.UIControls = new GameObject[0];
-		c15 = Go("cursor").AddComponent<L15_puzzleController>();
+		c15 = Make("cursor").AddComponent<L15_puzzleController>();
 		c15._GM = ct; c15.puzzle = sh15; c15.whiteHint = Scene.Add<SpriteRenderer>("white").transform;
 		c15.buttons = new[] { w15[0].transform, w15[1].transform, sg.transform };
 	}
@@ -559,26 +559,26 @@ public class PuzzleTests : EngineTest
 
 	void L18()
 	{
-		GameObject pz = Go("columns", 0, 20);
+		GameObject pz = Make("columns", 0, 20);
 		pc = pz.AddComponent<L18_puzzlePanelController>();
-		pc.button01 = Go("dial1", 0, 0, pz.transform).transform; pc.button02 = Go("dial2", 0, 0, pz.transform).transform;
+		pc.button01 = Make("dial1", 0, 0, pz.transform).transform; pc.button02 = Make("dial2", 0, 0, pz.transform).transform;
 		for (int i = 0; i < 15; i++)
 		{
-			GameObject z = Go("znak" + (i + 1).ToString("D2"), i / 5 * 2 - 2, 2.3f - i % 5 * 1.15f, pz.transform);
+			GameObject z = Make("znak" + (i + 1).ToString("D2"), i / 5 * 2 - 2, 2.3f - i % 5 * 1.15f, pz.transform);
 			z.tag = "puzzleButton";
 			z.AddComponent<BoxCollider2D>().size = new Vector2(.5f, .5f);
 			Set(pc, z.name, z.transform);
 		}
-		Scene.Zone(Go("wrap", 0, -3.45f, pz.transform), 6, .5f).AddComponent<L18_puzzleMoveTrigger>().puzzleController = pc;
-		kc = Go("krystal").AddComponent<L18_puzzleKrystalController>();
-		kc.crystal = Go("crystal", 8.8f, -.09f).transform;
-		el = Go("elevator").AddComponent<L18_elevatorController>();
-		el.floor = Go("floor", 0, 0, el.transform).transform; el.playerController = toby;
-		sh = Scene.Zone(Go("show"), 2, 2).AddComponent<L18_puzzleShowController>();
-		sh.puzzle = pz.transform; sh.posA = Go("posA", 0, 20).transform; sh.posB = Go("posB", 0, 6).transform; sh.PuzzlePanel = pc; sh.toby = toby;
+		Scene.Zone(Make("wrap", 0, -3.45f, pz.transform), 6, .5f).AddComponent<L18_puzzleMoveTrigger>().puzzleController = pc;
+		kc = Make("krystal").AddComponent<L18_puzzleKrystalController>();
+		kc.crystal = Make("crystal", 8.8f, -.09f).transform;
+		el = Make("elevator").AddComponent<L18_elevatorController>();
+		el.floor = Make("floor", 0, 0, el.transform).transform; el.playerController = toby;
+		sh = Scene.Zone(Make("show"), 2, 2).AddComponent<L18_puzzleShowController>();
+		sh.puzzle = pz.transform; sh.posA = Make("posA", 0, 20).transform; sh.posB = Make("posB", 0, 6).transform; sh.PuzzlePanel = pc; sh.toby = toby;
 		b18 = new[] { "button01", "button02", "PushTrigger1", "PushTrigger2", "PushTrigger3", "button3" }.Select((n, i) =>
 		{
-			GameObject g = Go(n, i * 1.2f - 3, -4.3f, pz.transform);
+			GameObject g = Make(n, i * 1.2f - 3, -4.3f, pz.transform);
 			g.AddComponent<AudioSource>(); g.AddComponent<BoxCollider2D>();
 			return g;
 		}).ToArray();
@@ -588,7 +588,7 @@ public class PuzzleTests : EngineTest
 		L18_button3Controller b3 = b18[5].AddComponent<L18_button3Controller>();
 		b3.puzzleController = pc; b3.puzzleShowController = sh; b3.elevatorController = el;
 		b3.trueColor = Green; b3.falseColor = Red; b3.origColor = Color.white;
-		c18 = Go("cursor").AddComponent<L18_puzzleController>();
+		c18 = Make("cursor").AddComponent<L18_puzzleController>();
 		c18._GM = ct; c18.puzzle = sh; c18.whiteHint = Scene.Add<SpriteRenderer>("white").transform;
 		c18.buttons = b18.Select(g => g.transform).ToArray();
 	}
