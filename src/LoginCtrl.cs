@@ -11,7 +11,7 @@ public class LoginCtrl : MonoBehaviour
     {
         if (hava == 0)
         {
-            GameObject go = Instantiate(m_loginPrefab);
+            Instantiate(m_loginPrefab);
             hava = 1;
         }
 
